@@ -1,0 +1,200 @@
+using Newtonsoft.Json;
+using System;
+using System.Diagnostics;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+using MeltaTor.BusinessObject.Logging;
+using MeltaTor.BusinessObject.ResourceFile;
+using MeltaTor.BusinessObject.Enum;
+using MeltaTor.BusinessObject.ViewModel.Auth.MainResponse;
+using MeltaTor.BusinessObject.ViewModel.Auth.Response;
+using MeltaTor.Services.Services.Authenticate;
+
+
+namespace MeltaTor.Core.UserVerification
+{
+    /// <summary>
+    /// Static entry points for signing the user in: a nonce, then a client token, then a consent
+    /// check, then a delegation token; each step needs the result of the one before.
+    /// </summary>
+    public class Authenticate
+    {
+        /// <summary>
+        /// Method to Authorize user.
+        /// </summary>
+        /// <param name="svUserEmail"></param>
+        /// <returns></returns>
+        public static string AuthorizeUser(string svUserEmail)
+        {
+            // Compared against each success flag below; since it is always true, each inner check
+            // repeats the outer one.
+            bool ValueType = true;
+
+            string DeveloperClientId = "<developer-client-id>";
+
+            string privateKey = "<private-key>";
+
+            string result = string.Empty;
+
+            try
+            {
+                // An empty client id fails at once with the failed result code, before any service
+                // is called.
+                if (string.IsNullOrEmpty(DeveloperClientId))
+                {
+                    result = UserAuthenticationResultCodes.UserAuthenticationFailed.ToString();
+                }
+                else
+                {
+                    // Any exception from a call or from deserializing, including a null error or
+                    // message, is caught below, so the caller gets an empty string rather than an
+                    // exception.
+                    AuthenticationHandler getNonceResponseHandler = JsonConvert.DeserializeObject<AuthenticationHandler>(UserValidationService.GetNonce(DeveloperClientId));
+
+                    if (getNonceResponseHandler.error.success)
+                    {
+                        if (getNonceResponseHandler.error.success == ValueType)
+                        {
+                            // The client token request carries a token signed with the private key
+                            // over the client id and the nonce code from the step before.
+                            AuthenticationHandler getClientTokenHandler = JsonConvert.DeserializeObject<AuthenticationHandler>(UserValidationService.GetClientToken(SelfSignedToken.Generate(privateKey, DeveloperClientId, getNonceResponseHandler.message.code)));
+
+                            if (getClientTokenHandler.error.success)
+                            {
+                                if (getClientTokenHandler.error.success == ValueType)
+                                {
+                                    AuthenticationHandler getUserAuthorizationHandler = JsonConvert.DeserializeObject<AuthenticationHandler>(UserValidationService.GetUserAuthorization(DeveloperClientId, getClientTokenHandler.message.token, svUserEmail));
+
+                                    if (getUserAuthorizationHandler.error.success)
+                                    {
+
+
+                                        if (getUserAuthorizationHandler.error.success == ValueType)
+                                        {
+                                            // Consent is needed only when the service reports the
+                                            // user as not yet authorized; otherwise the delegation
+                                            // token is requested straight away.
+                                            if (getUserAuthorizationHandler.message.authorized == false)
+                                            {
+                                                // DefaultDesktopOnly shows the dialog on the active
+                                                // desktop even without an owner window from the
+                                                // host.
+                                                DialogResult RetryResult = MessageBox.Show(CommonResource.UserAuthorizationMessage, "Authorization", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+
+                                                switch (RetryResult)
+                                                {
+                                                    case DialogResult.OK:
+                                                        // Opens the consent page in the default browser;
+                                                        // consent is given there, outside this process.
+                                                        Process.Start(getUserAuthorizationHandler.message.authorization_uri);
+
+                                                        DialogResult AgainResult = MessageBox.Show(CommonResource.BelnoRenRequiredConnectionMsg, "Authorize BelnoRen", MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+
+                                                        if (DialogResult.Retry == AgainResult)
+                                                        {
+                                                            // The result of this nested call is discarded, so
+                                                            // after a retry the delegation token request below
+                                                            // still runs with this call's client token, whatever
+                                                            // the retry returned.
+                                                            AuthorizeUser(svUserEmail);
+                                                        }
+                                                        else
+                                                        {
+                                                            return "AuthorizationCanceled";
+                                                        }
+
+                                                        break;
+                                                    case DialogResult.Cancel:
+                                                        return "AuthorizationCanceled";
+                                                }
+                                            }
+                                            // Reached both when consent already existed and after
+                                            // the user chose OK and then Retry.
+                                            AuthenticationHandler getUserAccessTokenHandler = JsonConvert.DeserializeObject<AuthenticationHandler>(UserValidationService.GetDelegationToken(DeveloperClientId, getClientTokenHandler.message.token, svUserEmail));
+                                            if (getUserAccessTokenHandler.error.success)
+                                            {
+                                                if (getUserAccessTokenHandler.error.success == ValueType)
+                                                {
+                                                    // A success response sets only the token; if the
+                                                    // success flag fails only the inner check, the
+                                                    // result stays empty.
+                                                    result = getUserAccessTokenHandler.message.token;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                result = getUserAccessTokenHandler.error.error_code.ToString();
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        result = getUserAuthorizationHandler.error.error_code.ToString();
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                result = getClientTokenHandler.error.error_code.ToString();
+                            }
+                        }
+                    }
+                    else
+                    {
+                        result = getNonceResponseHandler.error.error_code.ToString();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LogMessage.LogError(ex);
+
+            }
+            // Empty when the thrown exception was logged or when a success branch set nothing.
+            return result;
+        }
+        /// <summary>
+        /// Gets the PIN based delegation token for user
+        /// </summary>
+        /// <param name="developerClientId">developer client id</param>
+        /// <param name="UserEmail">sv user</param>
+        /// <param name="authorizationPIN">authorization PIN</param>
+        /// <returns>delegation token response</returns>
+        public static async Task<string> PinBasedAuthorizeUser(string developerClientId, string UserEmail, string authorizationPIN)
+        {
+            string response = string.Empty;
+            var pinBasedAuthenticationHandler = new PinBasedAuthenticationHandler();
+            try
+            {
+
+                response = await UserValidationService.GetPinBasedDeligationToken(developerClientId, UserEmail, authorizationPIN);
+
+            }
+            catch (Exception ex)
+            {
+                LogMessage.LogError(ex);
+            }
+            return response;
+        }
+
+        /// <summary>
+        /// Always returns an empty string: the service result is not assigned to the response.
+        /// </summary>
+        public static string PinBasedAuthorizationURL(string developerClientId)
+        {
+
+            string response = string.Empty;
+            try
+            {
+                UserValidationService.GetAuthorizationURL(developerClientId);
+
+            }
+            catch (Exception ex)
+            {
+                LogMessage.LogError(ex);
+            }
+            return response;
+        }
+    }
+}
