@@ -9,7 +9,7 @@ using MeltaTor.BusinessObject.Logging;
 using MeltaTor.BusinessObject.Model.ExecutionDependency;
 using MeltaTor.BusinessObject.Model.RequestDTO;
 using MeltaTor.BusinessObject.Model.SyncDTO;
-using MeltaTor.Common.SyncingDelegates;
+using static MeltaTor.Common.SyncingDelegates;
 using MeltaTor.Core.AccountClientVerify;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

@@ -182,6 +182,18 @@ namespace MeltaTor
 
         internal Microsoft.Office.Tools.Ribbon.RibbonTab tab1;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group1;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSplitButton SplitBtn_Common;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton SyncNow;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnUn_sync;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnHelp_Support;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSplitButton splitUploadAttachment;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnUploadEmail;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnUploadAttachments;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSetup;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSplitButton splitUploadEmails;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnUploadEmail_Email;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnUploadEmail_UploadAttachments;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnUploadEmail_Setup;
     }
 
     partial class ThisRibbonCollection

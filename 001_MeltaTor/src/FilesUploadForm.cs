@@ -19,6 +19,7 @@ using MeltaTor.BusinessObject.Model.SendLinkModel;
 using System.Threading;
 using MeltaTor.BusinessObject.Model;
 using Outlook = Microsoft.Office.Interop.Outlook;
+using MessageNotification = MeltaTor.BusinessObject.MessageNotification;
 
 namespace MeltaTor
 {

@@ -7,7 +7,6 @@ using MeltaTor.Common;
 using MeltaTor.CommonFIleConfirmation;
 using MeltaTor.CommonSearch;
 using MeltaTor.Core;
-using MeltaTor.CustomAuthentication;
 using MeltaTor.IconHelpers;
 using MeltaTor.Notification;
 using MeltaTor.Services;
@@ -21,7 +20,6 @@ using System.Windows.Forms;
 using MeltaTor.BusinessObject.Model.SendLinkModel;
 using MeltaTor.BusinessObject.MessageNotification;
 using MeltaTor.BusinessObject.Logging;
-using MeltaTor.BusinessObject.Notification;
 using MeltaTor.BusinessObject.ResourceFile;
 using MeltaTor.BusinessObject.ViewModel.AccountDetails;
 
@@ -326,7 +324,7 @@ namespace MeltaTor
                 DTOUserDeatail dt = new DTOUserDeatail();
                 dt = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
 
-                var accountDetail = AccountClientVerify.AccountClient.GetSelectedNodebyAccountListForStructuredUnstructured(dt.delegateToken, dt.EmailId, selectedNodeData.selectedNodeAccountName);
+                var accountDetail = Core.AccountClientVerify.AccountClient.GetSelectedNodebyAccountListForStructuredUnstructured(dt.delegateToken, dt.EmailId, selectedNodeData.selectedNodeAccountName);
 
                 if (accountDetail != null)
                 {

@@ -3,7 +3,7 @@ namespace MeltaTor {
     
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "16.0.0.0")]
-    internal sealed class ThisRibbonCollection : Microsoft.Office.Tools.Ribbon.RibbonCollectionBase {
+    internal sealed partial class ThisRibbonCollection : Microsoft.Office.Tools.Ribbon.RibbonCollectionBase {
         
         /// <summary>
         /// This property name does not match the ribbon type it returns; GetRibbon gives the
@@ -12,12 +12,6 @@ namespace MeltaTor {
         internal AddSyncHome CodeSteps {
             get {
                 return this.GetRibbon<AddSyncHome>();
-            }
-        }
-        
-        internal AddSyncReadMail AddSyncReadMail {
-            get {
-                return this.GetRibbon<AddSyncReadMail>();
             }
         }
         

@@ -11,6 +11,14 @@ namespace MeltaTor
 
         internal Microsoft.Office.Tools.Ribbon.RibbonTab tab1;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group1;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSplitButton splitBtnSendLink;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSendMessageWithLinks;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnInsertLink;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnUploadFiles;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnUploadAttachments;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSetup;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnFeedbackSupport;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnRequestFiles;
 
         private void SplitBtnSendLink_Click(object sender, Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e)
         {

@@ -17,14 +17,12 @@ using System.Windows.Forms;
 using outLook = Microsoft.Office.Interop.Outlook;
 using MeltaTor.BusinessObject.ResourceFile;
 using MeltaTor.CommonFIleConfirmation;
-using MeltaTor.ObservableObjects;
 using MeltaTor.BusinessObject.MessageNotification;
 using MeltaTor.CommonSearch;
 using MeltaTor.IconHelpers;
 using Exception = System.Exception;
 using MeltaTor.Common;
 using MeltaTor.Core.AccountClientVerify;
-using MeltaTor.Services.Interafces;
 using MeltaTor.Notification;
 
 namespace MeltaTor

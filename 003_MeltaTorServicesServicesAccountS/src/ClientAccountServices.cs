@@ -23,15 +23,16 @@ namespace MeltaTor.Services.Services.AccountServices
         /// <summary>
         /// The base address is created on first use and then reused for every client. It ends in
         /// "/" so that the relative paths below, which have no leading slash, are appended to it
-        /// rather than replacing its path.
+        /// rather than replacing its path. The ServiceApi application setting, where set, replaces the
+        /// service's own address.
         /// </summary>
-        private static Uri ServiceApi
+        internal static Uri ServiceApi
         {
             get
             {
                 if (Utility.IsNull(_serviceApi))
                 {
-                    _serviceApi = new Uri("https://rest.belnoren.com/");
+                    _serviceApi = new Uri(System.Configuration.ConfigurationManager.AppSettings["ServiceApi"] ?? "https://rest.belnoren.com/");
 
                     return _serviceApi;
                 }

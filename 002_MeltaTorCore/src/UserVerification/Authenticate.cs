@@ -179,7 +179,7 @@ namespace MeltaTor.Core.UserVerification
         }
 
         /// <summary>
-        /// Always returns an empty string: the service result is not assigned to the response.
+        /// Returns the service's reply, which holds the address of the page that gives the user a PIN.
         /// </summary>
         public static string PinBasedAuthorizationURL(string developerClientId)
         {
@@ -187,7 +187,7 @@ namespace MeltaTor.Core.UserVerification
             string response = string.Empty;
             try
             {
-                UserValidationService.GetAuthorizationURL(developerClientId);
+                response = UserValidationService.GetAuthorizationURL(developerClientId);
 
             }
             catch (Exception ex)

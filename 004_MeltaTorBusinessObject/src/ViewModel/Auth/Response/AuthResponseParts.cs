@@ -1,0 +1,23 @@
+namespace MeltaTor.BusinessObject.ViewModel.Auth.Response
+{
+    public class AuthError
+    {
+        public bool success { get; set; }
+        public object error_code { get; set; }
+        public string error_text { get; set; }
+    }
+
+    public class AuthMessage
+    {
+        public string code { get; set; }
+        public string token { get; set; }
+        public bool authorized { get; set; }
+        public string authorization_uri { get; set; }
+    }
+
+    public class PinMessage
+    {
+        public string token { get; set; }
+        public double expires { get; set; }
+    }
+}
