@@ -31,6 +31,7 @@ namespace Vault
         private const int Lifetime = 3600;
         private const string FolderExists = "A folder with the same name already exists.";
         private const string FileExists = "A file with the same name already exists, please choose another name.";
+        private const string NodeMissing = "The node does not exist.";
         private const StringComparison IgnoreCase = StringComparison.OrdinalIgnoreCase;
 
         private static readonly Encoding Utf8 = new UTF8Encoding(false);
@@ -38,9 +39,9 @@ namespace Vault
         private readonly object sync = new object();
         private readonly RandomNumberGenerator random = RandomNumberGenerator.Create();
         private readonly Node root = new Node { Name = "", Type = "Root" };
-        private readonly List<User> users = new List<User>();
+        private readonly List<(string Id, string Email)> users = new List<(string Id, string Email)>();
         private readonly List<Client> clients = new List<Client>();
-        private readonly List<Pin> pins = new List<Pin>();
+        private readonly List<(string ClientId, string Email, string Code)> pins = new List<(string ClientId, string Email, string Code)>();
         private readonly Dictionary<string, Grant> delegationTokens = new Dictionary<string, Grant>();
         private readonly Dictionary<string, Grant> clientTokens = new Dictionary<string, Grant>();
         private readonly Dictionary<string, string> nonces = new Dictionary<string, string>();
@@ -56,7 +57,7 @@ namespace Vault
         public VaultServer(string dataFile)
         {
             JObject data = ParseJson(File.ReadAllText(dataFile));
-            users.AddRange(Items(data["users"]).Select(u => new User { Id = (string)u["id"], Email = (string)u["email"] }));
+            users.AddRange(Items(data["users"]).Select(u => ((string)u["id"], (string)u["email"])));
             clients.AddRange(Items(data["clients"]).Select(c => new Client { Id = (string)c["client_id"], Name = (string)c["name"], Secret = (string)c["secret"] }));
             foreach (JObject account in Items(data["accounts"]))
             {
@@ -117,7 +118,16 @@ namespace Vault
         {
             try
             {
-                Reply reply = Run(ReadRequest(context.Request));
+                // Mono's HttpListener has already answered 411 to a POST/PUT without Content-Length, but still
+                // hands the request over: skip it, so that nothing changes behind a failed reply.
+                HttpListenerRequest http = context.Request;
+                if ((http.HttpMethod == "POST" || http.HttpMethod == "PUT") && http.Headers["Content-Length"] == null
+                    && http.Headers["Transfer-Encoding"] == null)
+                {
+                    context.Response.Abort();
+                    return;
+                }
+                Reply reply = Run(ReadRequest(http));
                 context.Response.StatusCode = reply.Status;
                 context.Response.ContentType = reply.ContentType;
                 context.Response.ContentLength64 = reply.Body.Length;
@@ -138,6 +148,10 @@ namespace Vault
                 {
                     return Dispatch(request);
                 }
+                catch (VaultError error)
+                {
+                    return Fail(error.Code, error.Text, error.Status);
+                }
                 catch (Exception ex)
                 {
                     return Fail("ServerError", ex.Message, 500);
@@ -150,12 +164,7 @@ namespace Vault
             string raw = (http.RawUrl ?? "/").Split('#')[0];
             int mark = raw.IndexOf('?');
             string path = mark >= 0 ? raw.Substring(0, mark) : raw;
-            int scheme = path.IndexOf("://", StringComparison.Ordinal);
-            if (scheme >= 0)
-            {
-                int slash = path.IndexOf('/', scheme + 3);
-                path = slash >= 0 ? path.Substring(slash) : "/";
-            }
+            string query = mark >= 0 ? raw.Substring(mark + 1) : "";
             path = path.StartsWith(basePath, IgnoreCase) ? path.Substring(basePath.Length) : path;
             var body = new MemoryStream();
             if (http.HasEntityBody)
@@ -166,7 +175,8 @@ namespace Vault
             {
                 Method = http.HttpMethod.ToUpperInvariant(),
                 Path = Uri.UnescapeDataString(path).Split(new[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries).ToList(),
-                Query = ParseQuery(mark >= 0 ? raw.Substring(mark + 1) : ""),
+                RawQuery = query,
+                Query = ParseQuery(query),
                 Body = body.ToArray(),
                 Authorization = http.Headers["Authorization"],
             };
@@ -175,32 +185,23 @@ namespace Vault
         private Reply Dispatch(Request r)
         {
             List<string> p = r.Path;
-            if (Is(p, 0, "auth"))
+            string head = p.Count > 0 ? p[0].ToLowerInvariant() : "";
+            string second = p.Count > 1 ? p[1].ToLowerInvariant() : "";
+            if (head == "nodes" || head == "upload")
             {
-                return SignIn(r);
+                r.Caller = Authenticate(r.Authorization);
+                Require(r.Caller != null, "Unauthorized", "The credentials are not valid.", 401);
             }
-            if (Is(p, 0, "link"))
+            return (r.Method, head, second) switch
             {
-                return r.Method == "GET" ? Link(p.Skip(1).ToList()) : UnknownRoute();
-            }
-            if (!Is(p, 0, "nodes") && !Is(p, 0, "upload"))
-            {
-                return UnknownRoute();
-            }
-            r.Caller = Authenticate(r.Authorization);
-            if (r.Caller == null)
-            {
-                return Fail("Unauthorized", "The credentials are not valid.", 401);
-            }
-            if (Is(p, 0, "upload"))
-            {
-                return p.Count == 2 && r.Method == "PUT" ? CommitUpload(p[1], r.Body) : UnknownRoute();
-            }
-            if (Is(p, 1, "uuid") && p.Count == 3 && r.Method == "PUT")
-            {
-                return SetUploadSize(p[2], r.Query);
-            }
-            return Is(p, 1, "pth") ? Nodes(r, p.Skip(2).ToList()) : Is(p, 1, "grp") ? Group(r) : UnknownRoute();
+                (_, "auth", _) => SignIn(r),
+                ("GET", "link", _) => Link(p.Skip(1).ToList()),
+                ("PUT", "upload", _) when p.Count == 2 => CommitUpload(p[1], r.Body),
+                ("PUT", "nodes", "uuid") when p.Count == 3 => SetUploadSize(p[2], r.Query),
+                (_, "nodes", "pth") => Nodes(r, p.Skip(2).ToList()),
+                (_, "nodes", "grp") => Group(r),
+                _ => UnknownRoute(),
+            };
         }
 
         private Reply Nodes(Request r, List<string> path)
@@ -226,9 +227,7 @@ namespace Vault
         {
             if (q.ContainsKey("search"))
             {
-                var hits = new List<Node>();
-                Search(node, q["search"], hits);
-                return Ok(Children(Page(hits, q)));
+                return Ok(Children(Page(Descendants(node).Where(n => n.Name.IndexOf(q["search"], IgnoreCase) >= 0), q)));
             }
             if (IsTrue(Get(q, "acl")))
             {
@@ -247,55 +246,30 @@ namespace Vault
             return Ok(json);
         }
 
-        private void Search(Node node, string text, List<Node> hits)
-        {
-            foreach (Node child in Sorted(node.Children))
-            {
-                if (child.Name.IndexOf(text, IgnoreCase) >= 0)
-                {
-                    hits.Add(child);
-                }
-                Search(child, text, hits);
-            }
-        }
+        private static IEnumerable<Node> Descendants(Node node) => Sorted(node.Children).SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         private Reply CreateFolder(List<string> path, string caller, string nodeType)
         {
             Node parent = Find(path.Take(path.Count - 1).ToList(), caller);
-            if (parent == null || !IsFolderLike(parent))
-            {
-                return Fail("NotFound", "The parent folder does not exist.");
-            }
+            Require(parent != null && IsFolderLike(parent), "NotFound", "The parent folder does not exist.");
             string name = path[path.Count - 1];
-            string type = nodeType == ContainerType ? ContainerType : FolderType;
-            return Child(parent, name) != null ? Fail("AlreadyExists", FolderExists) : Ok(ChildJson(Attach(parent, new Node { Name = name, Type = type })));
+            Require(Child(parent, name) == null, "AlreadyExists", FolderExists);
+            return Ok(ChildJson(Attach(parent, new Node { Name = name, Type = nodeType == ContainerType ? ContainerType : FolderType })));
         }
 
         private Reply Rename(Node node, string name)
         {
             Node other = Child(node.Parent, name);
-            if (node.Type == AccountType || node.Type == VaultType)
-            {
-                return Fail("CannotRename", "This node cannot be renamed.");
-            }
-            if (string.IsNullOrWhiteSpace(name) || name.IndexOfAny(new[] { '\\', '/' }) >= 0)
-            {
-                return Fail("InvalidName", "The name is not valid.");
-            }
-            if (other != null && other != node)
-            {
-                return Fail("AlreadyExists", FolderExists);
-            }
+            Require(node.Type != AccountType && node.Type != VaultType, "CannotRename", "This node cannot be renamed.");
+            Require(!string.IsNullOrWhiteSpace(name) && name.IndexOfAny(new[] { '\\', '/' }) < 0, "InvalidName", "The name is not valid.");
+            Require(other == null || other == node, "AlreadyExists", FolderExists);
             node.Name = name;
             return Ok(ChildJson(node));
         }
 
         private Reply Delete(Node node)
         {
-            if (node.Type == AccountType || node.Type == VaultType)
-            {
-                return Fail("CannotDelete", "This node cannot be deleted.");
-            }
+            Require(node.Type != AccountType && node.Type != VaultType, "CannotDelete", "This node cannot be deleted.");
             node.Parent.Children.Remove(node);
             node.Parent = null;
             return Ok(new JObject { ["name"] = node.Name });
@@ -303,37 +277,20 @@ namespace Vault
 
         private Reply SetDescription(Node node, JObject body)
         {
-            if (node.Type != FileType)
-            {
-                return Fail("NotAFile", "The node is not a file.");
-            }
-            if (body == null)
-            {
-                return BadBody();
-            }
+            Require(node.Type == FileType, "NotAFile", "The node is not a file.");
+            Require(body != null, "InvalidRequest", "The request body is not valid.");
             node.Description = (string)body["description"] ?? "";
             return Ok(ChildJson(node));
         }
 
         private Reply SetAce(Node node, JObject body)
         {
-            if (node.Type != VaultType && node.Type != FolderType)
-            {
-                return Fail("InvalidNode", "Permissions can only be set on vaults and folders.");
-            }
-            if (body == null)
-            {
-                return BadBody();
-            }
-            User user = users.FirstOrDefault(u => u.Id == (string)body["user_id"]);
-            if (user == null)
-            {
-                return Fail("UnknownUser", "Unknown user.");
-            }
-            if (!int.TryParse((string)body["permissions"], out int permissions) || permissions < 0 || permissions > 3)
-            {
-                return Fail("InvalidRequest", "The permissions are not valid.");
-            }
+            Require(node.Type == VaultType || node.Type == FolderType, "InvalidNode", "Permissions can only be set on vaults and folders.");
+            Require(body != null, "InvalidRequest", "The request body is not valid.");
+            var user = users.FirstOrDefault(u => u.Id != null && u.Id == (string)body["user_id"]);
+            Require(user.Id != null, "UnknownUser", "Unknown user.");
+            bool valid = int.TryParse((string)body["permissions"], out int permissions) && permissions >= 0 && permissions <= 3;
+            Require(valid, "InvalidRequest", "The permissions are not valid.");
             Ace ace = node.Aces.FirstOrDefault(a => a.Email.Equals(user.Email, IgnoreCase));
             if (ace == null)
             {
@@ -345,34 +302,27 @@ namespace Vault
             return Ok(AclJson(node.Aces));
         }
 
-        private static List<Ace> EffectiveAces(Node node)
+        private static IEnumerable<Ace> EffectiveAces(Node node)
         {
-            var best = new Dictionary<string, Ace>(StringComparer.OrdinalIgnoreCase);
+            var aces = new List<Ace>();
             for (Node n = node; n != null; n = n.Parent)
             {
-                foreach (Ace ace in n.Aces.Where(a => !best.ContainsKey(a.Email) || best[a.Email].Permissions < a.Permissions))
-                {
-                    best[ace.Email] = ace;
-                }
+                aces.AddRange(n.Aces);
             }
-            return best.Values.OrderBy(a => a.Email, StringComparer.OrdinalIgnoreCase).ToList();
+            var byEmail = aces.GroupBy(a => a.Email, StringComparer.OrdinalIgnoreCase).Select(g => g.OrderByDescending(a => a.Permissions).First());
+            return byEmail.OrderBy(a => a.Email, StringComparer.OrdinalIgnoreCase);
         }
 
         private Reply BeginUpload(List<string> path, string caller, Query q)
         {
             Node folder = Find(path.Take(path.Count - 1).ToList(), caller);
-            if (folder == null || !IsFolderLike(folder))
-            {
-                return Fail("NotFound", "The folder does not exist.");
-            }
+            Require(folder != null && IsFolderLike(folder), "NotFound", "The folder does not exist.");
             string name = path[path.Count - 1];
             int.TryParse(Get(q, "replace"), out int mode);
             mode = mode == 1 || mode == 2 ? mode : 0;
             Node existing = Child(folder, name);
-            if (existing != null && (existing.Type != FileType || mode == 0))
-            {
-                return existing.Type != FileType ? Fail("AlreadyExists", FolderExists) : Fail("FileExists", FileExists);
-            }
+            Require(existing == null || existing.Type == FileType, "AlreadyExists", FolderExists);
+            Require(existing == null || mode != 0, "FileExists", FileExists);
             name = existing != null && mode == 2 ? FreeName(folder, name) : name;
             string uuid = Guid.NewGuid().ToString("N");
             uploads[uuid] = new Upload { Folder = folder, Name = name, Mode = mode, Size = -1 };
@@ -382,14 +332,8 @@ namespace Vault
 
         private Reply SetUploadSize(string uuid, Query q)
         {
-            if (!uploads.TryGetValue(uuid, out Upload upload))
-            {
-                return Fail("UnknownUpload", "Unknown upload.");
-            }
-            if (!long.TryParse(Get(q, "size"), out long size) || size < 0)
-            {
-                return Fail("InvalidRequest", "The size is not valid.");
-            }
+            Require(uploads.TryGetValue(uuid, out Upload upload), "UnknownUpload", "Unknown upload.");
+            Require(long.TryParse(Get(q, "size"), out long size) && size >= 0, "InvalidRequest", "The size is not valid.");
             upload.Size = size;
             return Ok(new JObject { ["fileExProperties"] = new JObject { ["upload_uri"] = baseUri + "upload/" + uuid } });
         }
@@ -401,7 +345,7 @@ namespace Vault
             string error = upload == null ? "Unknown upload."
                 : upload.Size < 0 ? "The upload size was not set."
                 : body.Length != upload.Size ? "The upload has " + body.Length + " bytes, expected " + upload.Size + "."
-                : !IsAttached(upload.Folder) ? "The folder does not exist."
+                : AccountOf(upload.Folder) == null ? "The folder does not exist."
                 : file != null && file.Type != FileType ? FolderExists
                 : file != null && upload.Mode == 0 ? FileExists
                 : null;
@@ -434,58 +378,43 @@ namespace Vault
             int dot = name.LastIndexOf('.');
             string stem = dot > 0 ? name.Substring(0, dot) : name;
             string extension = dot > 0 ? name.Substring(dot) : "";
-            int i = 1;
-            while (Child(folder, stem + " (" + i + ")" + extension) != null)
-            {
-                i++;
-            }
-            return stem + " (" + i + ")" + extension;
+            return Enumerable.Range(1, int.MaxValue).Select(i => stem + " (" + i + ")" + extension).First(n => Child(folder, n) == null);
         }
 
         private Reply Group(Request r)
         {
             List<string> p = r.Path;
-            bool accountGroup = p.Count == 7 && Is(p, 4, "groups") && Is(p, 5, "Users");
             bool vaultGroup = p.Count == 9 && Is(p, 4, "vaults") && Is(p, 6, "groups") && Is(p, 7, "Users");
+            bool accountGroup = p.Count == 7 && Is(p, 4, "groups") && Is(p, 5, "Users");
             if (!Is(p, 2, "accounts") || !(accountGroup || vaultGroup) || (r.Method != "GET" && r.Method != "PUT"))
             {
                 return UnknownRoute();
             }
-            Node account = Find(new List<string> { p[3] }, r.Caller);
+            Node account = Find(p.GetRange(3, 1), r.Caller);
             Node group = vaultGroup ? Child(account, p[5]) : account;
-            if (group == null || (vaultGroup && group.Type != VaultType))
-            {
-                return NotFound();
-            }
+            Require(group != null && (accountGroup || group.Type == VaultType), "NotFound", NodeMissing);
             string email = p[p.Count - 1];
             string member = group.Users.FirstOrDefault(u => u.Equals(email, IgnoreCase));
             if (r.Method == "GET")
             {
+                Require(member != null, "NotMember", "The user is not a member of this group.");
                 var found = new JObject { ["email"] = member };
                 if (IsTrue(Get(r.Query, "eprop")))
                 {
-                    found["userExProperties"] = new JObject { ["id"] = FindUser(member)?.Id };
+                    found["userExProperties"] = new JObject { ["id"] = FindUser(member).Id };
                 }
-                return member == null ? Fail("NotMember", "The user is not a member of this group.") : Ok(found);
-            }
-            if (member == null && vaultGroup && !IsMember(account.Users, email))
-            {
-                return Fail("NotAccountMember", "The user must be a member of the account first.");
-            }
-            if (member == null && email.IndexOf('@') <= 0)
-            {
-                return Fail("InvalidRequest", "The e-mail address is not valid.");
+                return Ok(found);
             }
             if (member == null)
             {
-                User user = FindUser(email);
-                if (user == null)
+                Require(accountGroup || IsMember(account.Users, email), "NotAccountMember", "The user must be a member of the account first.");
+                Require(email.IndexOf('@') > 0, "InvalidRequest", "The e-mail address is not valid.");
+                if (FindUser(email).Email == null)
                 {
-                    int next = users.Select(u => u.Id != null && u.Id.StartsWith("u-") && int.TryParse(u.Id.Substring(2), out int n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
-                    user = new User { Id = "u-" + next, Email = email };
-                    users.Add(user);
+                    int last = users.Select(u => u.Id != null && u.Id.StartsWith("u-") && int.TryParse(u.Id.Substring(2), out int n) ? n : 0).DefaultIfEmpty(0).Max();
+                    users.Add(("u-" + (last + 1), email));
                 }
-                member = user.Email;
+                member = FindUser(email).Email;
                 group.Users.Add(member);
             }
             return Ok(new JObject { ["email"] = member });
@@ -535,7 +464,7 @@ namespace Vault
                     + "<input type=\"hidden\" name=\"client_id\" value=\"" + Html(clientId) + "\" />\n"
                     + "<button type=\"submit\">Get PIN</button>\n</form>");
             }
-            if (KnownClient(clientId) == null || FindUser(email) == null)
+            if (KnownClient(clientId) == null || FindUser(email).Email == null)
             {
                 return HtmlPage("Sign in", "<p id=\"error\">The e-mail address or the client is not known.</p>");
             }
@@ -545,28 +474,22 @@ namespace Vault
                 code = (BitConverter.ToUInt32(RandomBytes(4), 0) % 1000000).ToString("D6");
             }
             while (pins.Any(x => x.Code == code && x.ClientId == clientId && x.Email.Equals(email, IgnoreCase)));
-            pins.Add(new Pin { ClientId = clientId, Email = email, Code = code });
+            pins.Add((clientId, email, code));
             return HtmlPage("Your PIN", "<p>Your PIN: <b id=\"pin\">" + code + "</b></p>");
         }
 
         private Reply PinToken(JObject body)
         {
             string email = (string)body["email"];
-            Pin pin = pins.FirstOrDefault(x => x.ClientId == (string)body["client_id"] && x.Code == (string)body["pin"] && x.Email.Equals(email, IgnoreCase));
-            if (pin == null)
-            {
-                return Fail("InvalidPin", "The PIN is not valid.");
-            }
+            var pin = pins.FirstOrDefault(x => x.ClientId == (string)body["client_id"] && x.Code == (string)body["pin"] && x.Email.Equals(email, IgnoreCase));
+            Require(pin.Code != null, "InvalidPin", "The PIN is not valid.");
             pins.Remove(pin);
             return Ok(IssueDelegationToken(email));
         }
 
         private Reply Nonce(Client client)
         {
-            if (client == null)
-            {
-                return Fail("UnknownClient", "The client is not known.");
-            }
+            Require(client != null, "UnknownClient", "The client is not known.");
             string code = NewHex();
             nonces[code] = client.Id;
             return Ok(new JObject { ["code"] = code });
@@ -606,7 +529,8 @@ namespace Vault
 
         private Reply Authorization(string header, string clientId, string email)
         {
-            return !HasClientToken(header, clientId) ? Fail("InvalidClientToken", "The client token is not valid.") : Ok(new JObject
+            Require(HasClientToken(header, clientId), "InvalidClientToken", "The client token is not valid.");
+            return Ok(new JObject
             {
                 ["authorized"] = consents.Contains(ConsentKey(clientId, email)),
                 ["authorization_uri"] = baseUri + "auth/consent?client_id=" + Uri.EscapeDataString(clientId) + "&email=" + Uri.EscapeDataString(email),
@@ -638,12 +562,9 @@ namespace Vault
         {
             string clientId = (string)body["client_id"];
             string email = (string)body["email"];
-            if (!HasClientToken(header, clientId))
-            {
-                return Fail("InvalidClientToken", "The client token is not valid.");
-            }
-            bool consented = !string.IsNullOrEmpty(email) && consents.Contains(ConsentKey(clientId, email));
-            return consented ? Ok(IssueDelegationToken(email)) : Fail("NotAuthorized", "The user has not authorized this client.");
+            Require(HasClientToken(header, clientId), "InvalidClientToken", "The client token is not valid.");
+            Require(!string.IsNullOrEmpty(email) && consents.Contains(ConsentKey(clientId, email)), "NotAuthorized", "The user has not authorized this client.");
+            return Ok(IssueDelegationToken(email));
         }
 
         private JObject IssueDelegationToken(string email)
@@ -729,20 +650,11 @@ namespace Vault
             return child;
         }
 
-        private bool IsAttached(Node node)
-        {
-            while (node != null && node != root)
-            {
-                node = node.Parent;
-            }
-            return node == root;
-        }
-
         private static bool IsFolderLike(Node node) => node.Type == VaultType || node.Type == FolderType || node.Type == ContainerType;
 
         private static Node AccountOf(Node node) => node == null || node.Type == AccountType ? node : AccountOf(node.Parent);
 
-        private User FindUser(string email) => users.FirstOrDefault(u => u.Email.Equals(email, IgnoreCase));
+        private (string Id, string Email) FindUser(string email) => users.FirstOrDefault(u => u.Email.Equals(email, IgnoreCase));
 
         private static bool IsMember(List<string> members, string email) => members.Any(m => m.Equals(email, IgnoreCase));
 
@@ -755,15 +667,7 @@ namespace Vault
             return perPage <= 0 || (long)page * perPage > int.MaxValue ? Enumerable.Empty<Node>() : nodes.Skip(page * perPage).Take(perPage);
         }
 
-        private List<string> NamesOf(Node node)
-        {
-            var names = new List<string>();
-            for (Node n = node; n != null && n != root; n = n.Parent)
-            {
-                names.Insert(0, n.Name);
-            }
-            return names;
-        }
+        private IEnumerable<string> NamesOf(Node node) => node == null || node == root ? Enumerable.Empty<string>() : NamesOf(node.Parent).Append(node.Name);
 
         private string LinkUri(Node node) => baseUri + "link/" + string.Join("/", NamesOf(node).Select(Uri.EscapeDataString));
 
@@ -829,15 +733,7 @@ namespace Vault
 
         private static bool IsTrue(string value) => value == "1" || "true".Equals(value, IgnoreCase);
 
-        private static Query FormOrQuery(Request r)
-        {
-            var values = new Query(r.Query, StringComparer.OrdinalIgnoreCase);
-            foreach (KeyValuePair<string, string> field in r.Method == "POST" ? ParseQuery(Utf8.GetString(r.Body).Trim()) : new Query())
-            {
-                values[field.Key] = field.Value;
-            }
-            return values;
-        }
+        private static Query FormOrQuery(Request r) => r.Method == "POST" ? ParseQuery(Utf8.GetString(r.Body).Trim() + "&" + r.RawQuery) : r.Query;
 
         private static JObject ParseJson(string text)
         {
@@ -880,13 +776,19 @@ namespace Vault
 
         private static string Html(string text) => WebUtility.HtmlEncode(text ?? "");
 
+        private static void Require(bool condition, string code, string text, int status = 200)
+        {
+            if (!condition)
+            {
+                throw new VaultError { Code = code, Text = text, Status = status };
+            }
+        }
+
         private static Reply Ok(JObject message) => Envelope(true, null, null, message, 200);
 
         private static Reply Fail(string code, string text, int status = 200) => Envelope(false, code, text, new JObject(), status);
 
-        private static Reply NotFound() => Fail("NotFound", "The node does not exist.");
-
-        private static Reply BadBody() => Fail("InvalidRequest", "The request body is not valid.");
+        private static Reply NotFound() => Fail("NotFound", NodeMissing);
 
         private static Reply UnknownRoute() => Fail("UnknownRoute", "The route does not exist.", 404);
 
@@ -921,19 +823,9 @@ namespace Vault
             public int Permissions;
         }
 
-        private sealed class User
-        {
-            public string Id, Email;
-        }
-
         private sealed class Client
         {
             public string Id, Name, Secret;
-        }
-
-        private sealed class Pin
-        {
-            public string ClientId, Email, Code;
         }
 
         private sealed class Upload
@@ -944,9 +836,15 @@ namespace Vault
             public long Size;
         }
 
+        private sealed class VaultError : Exception
+        {
+            public string Code, Text;
+            public int Status;
+        }
+
         private sealed class Request
         {
-            public string Method, Authorization, Caller;
+            public string Method, RawQuery, Authorization, Caller;
             public List<string> Path;
             public Query Query;
             public byte[] Body;
