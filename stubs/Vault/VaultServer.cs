@@ -315,9 +315,13 @@ namespace Vault
 
         private Reply BeginUpload(List<string> path, string caller, Query q)
         {
-            Node folder = Find(path.Take(path.Count - 1).ToList(), caller);
+            // The path names the folder and the query the file. A name that still holds the client's local
+            // folders (a Windows path read on another system) keeps only its last part.
+            Node folder = Find(path, caller);
             Require(folder != null && IsFolderLike(folder), "NotFound", "The folder does not exist.");
-            string name = path[path.Count - 1];
+            string name = Get(q, "name") ?? string.Empty;
+            name = name.Substring(name.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+            Require(name.Length > 0, "InvalidRequest", "The file name is missing.");
             int.TryParse(Get(q, "replace"), out int mode);
             mode = mode == 1 || mode == 2 ? mode : 0;
             Node existing = Child(folder, name);
