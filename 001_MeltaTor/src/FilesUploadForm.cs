@@ -46,14 +46,14 @@ namespace MeltaTor
         private ContextMenuStrip menuStrip;
         private BackgroundWorker backgroundWorker = new BackgroundWorker();
         private OpenFileDialog dlgOpenFile = new OpenFileDialog();
-        List<string> filesToUpload = new List<string>();
+        protected List<string> filesToUpload = new List<string>();
         private string emailFiles = string.Empty;
         private List<ConfirmationFileUploaderModel> confirmationFileUploaderList = new List<ConfirmationFileUploaderModel>();
         /// <summary>
         /// Static, so every instance shares one folder. It holds the saved email and edited copies
         /// until a completed run empties it.
         /// </summary>
-        private static string attachmentPath = Path.Combine(AppConstant.emailFileSavingLocation, "AttachmentFiles");
+        protected static string attachmentPath = Path.Combine(AppConstant.emailFileSavingLocation, "AttachmentFiles");
         private List<Thread> bgWorkersThreads = new List<Thread>();
         /// <summary>
         /// Var declartion ends
@@ -99,6 +99,15 @@ namespace MeltaTor
             TreeFileExplorerUploadFiles.ContextMenuStrip = menuStrip;
             this.TreeFileExplorerUploadFiles.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.TreeFileExplorerUploadFiles_NodeMouseClick);
             dlgOpenFile.Multiselect = true;
+            // A derived form that filled filesToUpload before Load (UploadAttachmentForm) uploads
+            // those files, without the file dialog or the saved email.
+            if (filesToUpload.Count > 0)
+            {
+                btnUploadInserLink.Text = allowHtmlBinding ? "Upload and Insert Link" : "Upload Files";
+                textFileUploaded.Text = string.Join(Environment.NewLine, filesToUpload.Select(Path.GetFileName));
+                this.ShowAccountList();
+                return;
+            }
             if (allowHtmlBinding)
             {
                 btnUploadInserLink.Text = "Upload and Insert Link";

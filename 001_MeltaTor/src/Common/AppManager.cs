@@ -443,8 +443,9 @@ namespace MeltaTor.Common
                             if (Application.OpenForms.Count > 0)
                             {
                                 // On success the first open form is hidden, not closed, so it
-                                // stays in OpenForms.
-                                Application.OpenForms[0].Hide();
+                                // stays in OpenForms. This can run on a worker thread, so the hide
+                                // runs on the form's own thread.
+                                Application.OpenForms[0].Invoke(new MethodInvoker(Application.OpenForms[0].Hide));
                             }
                             break;
                         }

@@ -1,0 +1,183 @@
+// Test support: the add-in loaded by the Outlook stand-in's host (AddInHost, MailStore) on one UI thread,
+// a fresh vault stand-in and settings for each test, and what a user does: click ribbon buttons, pick
+// tree nodes, tick boxes, press buttons, answer message boxes and file dialogs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MeltaTor.BusinessObject.Model.RequestDTO;
+using MeltaTor.Common;
+using Microsoft.Office.Tools.Ribbon;
+using OutlookStandIn;
+using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace MeltaTor.Tests.Support
+{
+    public static class Ui
+    {
+        private static Control invoker;
+
+        public static AddInHost Host { get; private set; }
+
+        public static MailStore Mailbox { get; private set; }
+
+        /// <summary>
+        /// Loads the add-in once; then, for each test, closes what the last one left open, restarts the
+        /// vault stand-in, removes the saved settings and, unless told not to, signs Alice in.
+        /// </summary>
+        public static void Start(bool signIn = true)
+        {
+            if (invoker == null)
+            {
+                var ready = new ManualResetEvent(false);
+                var thread = new Thread(() =>
+                {
+                    invoker = new Control();
+                    invoker.CreateControl();
+                    ready.Set();
+                    Application.Run();
+                });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.IsBackground = true;
+                thread.Start();
+                ready.WaitOne();
+                Run(() =>
+                {
+                    Mailbox = MailStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mails.json"));
+                    Host = new AddInHost("MeltaTor");
+                });
+            }
+            Run(() => Forms().ForEach(form => form.Close()));
+            Service.Restart();
+            foreach (string setting in new[] { "Setting", "ContentSetting", "NotificationSetting", "InboxSync", "SentboxSync", "ConversationSync" })
+            {
+                UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
+                File.Delete(UserSettings.GetConfigFilePath("BelnoRen_Outlook", setting));
+            }
+            if (signIn)
+            {
+                Assert.True(AppManager.SaveUserSettings(Service.SignIn(), string.Empty, false, Service.Alice));
+            }
+        }
+
+        public static void Run(Action action) => invoker.Invoke(action);
+
+        public static T Run<T>(Func<T> function) => (T)invoker.Invoke(function);
+
+        /// <summary>Runs the action on the UI thread without waiting, for an action that opens a modal window.</summary>
+        public static void Post(Action action) => invoker.BeginInvoke(action);
+
+        /// <summary>Waits until the probe, run on the UI thread, gives a value (not null or false).</summary>
+        public static T WaitFor<T>(Func<T> probe, string what, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (true)
+            {
+                T value = Run(probe);
+                if (!Equals(value, default(T)))
+                {
+                    return value;
+                }
+                Assert.True(DateTime.Now < end, "Timed out waiting for " + what);
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>The add-in's open windows (the stand-in's own windows aren't among them, as in Outlook).</summary>
+        public static List<Form> Forms() => Application.OpenForms.Cast<Form>().ToList();
+
+        public static Form WaitForForm(string name) => WaitFor(() => Forms().FirstOrDefault(form => form.Name == name && form.Visible), "the form " + name);
+
+        public static void WaitClosed(Form form) => WaitFor(() => form.IsDisposed || !form.Visible, "the form " + form.Name + " to close");
+
+        public static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        /// <summary>Clicks a button of a window; with wait false for a button that opens a modal window.</summary>
+        public static void Press(Form form, string buttonName, bool wait = true)
+        {
+            Action click = () => Find<Button>(form, buttonName).PerformClick();
+            if (wait)
+            {
+                Run(click);
+            }
+            else
+            {
+                Post(click);
+            }
+        }
+
+        /// <summary>The add-in's designer ribbon of the given class, as the explorer has it.</summary>
+        public static RibbonBase Ribbon(string className) => Host.Ribbons.Single(ribbon => ribbon.GetType().Name == className);
+
+        /// <summary>Clicks a ribbon control (found by name, also inside split buttons), as Office does.</summary>
+        public static void Click(RibbonBase ribbon, string controlName)
+        {
+            RibbonControl control = ribbon.Tabs.SelectMany(tab => tab.Groups).SelectMany(group => group.Items)
+                .SelectMany(item => item is RibbonSplitButton split ? split.Items.Prepend(split) : new[] { item })
+                .Single(item => item.Name == controlName);
+            Post(control.PerformClick);
+        }
+
+        /// <summary>Selects a mail in the explorer: the first in the folder with that subject.</summary>
+        public static Outlook.MailItem Select(Outlook.Folder folder, string subject)
+        {
+            Outlook.MailItem mail = folder.Items.Cast<Outlook.MailItem>().First(item => item.Subject == subject);
+            Outlook.Application.CurrentExplorer.Selection.Select(mail);
+            return mail;
+        }
+
+        /// <summary>Opens the tree node at the path (texts from the root), as a user expands and clicks them.</summary>
+        public static TreeNode Pick(TreeView tree, params string[] path)
+        {
+            TreeNode node = WaitFor(() => tree.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == path[0]), "the account " + path[0]);
+            foreach (string name in path.Skip(1))
+            {
+                TreeNode parent = node;
+                Run(parent.Expand);
+                node = WaitFor(() => parent.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == name), "the node " + name);
+            }
+            Run(() => UserEvent(tree, "OnAfterSelect", node, () => tree.SelectedNode = node));
+            return node;
+        }
+
+        /// <summary>Ticks a tree node's check box as a user does.</summary>
+        public static void Check(TreeView tree, TreeNode node) => Run(() => UserEvent(tree, "OnAfterCheck", node, () => node.Checked = true));
+
+        /// <summary>
+        /// Does the change, then raises the tree's event again as made by the mouse: the forms act only on
+        /// what the user does, and a change made in code says it came from code.
+        /// </summary>
+        private static void UserEvent(TreeView tree, string raise, TreeNode node, Action change)
+        {
+            change();
+            typeof(TreeView).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { new TreeViewEventArgs(node, TreeViewAction.ByMouse) });
+        }
+
+        /// <summary>Waits for a message box, presses the button with that text, and returns the message.</summary>
+        public static string Answer(string button)
+        {
+            Form box = WaitFor(() => Forms().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm" && form.Visible), "a message box");
+            string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+            Button pressed = box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", string.Empty) == button);
+            box.BeginInvoke(new Action(pressed.PerformClick));
+            WaitClosed(box);
+            return text;
+        }
+
+        /// <summary>Waits for a file dialog, enters the path and presses its Open button.</summary>
+        public static void ChooseFile(string path)
+        {
+            Form dialog = WaitFor(() => Forms().FirstOrDefault(form => form.GetType().Name == "DialogForm" && form.Visible), "a file dialog");
+            dialog.BeginInvoke(new Action(() =>
+            {
+                dialog.Controls.Find("fileNameComboBox", true).OfType<ComboBox>().Concat(dialog.Controls.OfType<ComboBox>()).First().Text = path;
+                dialog.Controls.OfType<Button>().First(b => b.Text.Replace("&", string.Empty) == "Open").PerformClick();
+            }));
+            WaitClosed(dialog);
+        }
+    }
+}
