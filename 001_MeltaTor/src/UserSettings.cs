@@ -561,7 +561,9 @@ namespace MeltaTor
                         // An empty list throws here.
                         xs = new XmlSerializer(userSetting.MailItems[0].GetType());
                         XmlDocument xdoc = new XmlDocument();
-                        xdoc.Load(xmlPath);
+                        // Read as a file, not as a URL: a URL would turn the path's backslashes into
+                        // slashes on a system whose separator is '/'.
+                        xdoc.LoadXml(File.ReadAllText(xmlPath));
                         // Appends under the first MailItems element in the existing file. A file
                         // without that element throws here.
                         XmlNode nod = xdoc.GetElementsByTagName("MailItems")[0];
@@ -641,7 +643,7 @@ namespace MeltaTor
                         // MailItems must hold at least one entry.
                         xs = new XmlSerializer(userSetting.MailItems[0].GetType());
                         XmlDocument xdoc = new XmlDocument();
-                        xdoc.Load(xmlPath);
+                        xdoc.LoadXml(File.ReadAllText(xmlPath));
                         XmlNode nod = xdoc.GetElementsByTagName("MailItems")[0];
                         XPathNavigator nav = nod.CreateNavigator();
                         XmlSerializerNamespaces ns = new

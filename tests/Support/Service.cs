@@ -5,7 +5,11 @@ using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Collections.Generic;
+using System.Linq;
+using MeltaTor.BusinessObject.Model.RequestDTO;
 using MeltaTor.BusinessObject.ViewModel.Auth.MainResponse;
+using MeltaTor.Core.AccountClientVerify;
 using MeltaTor.Core.UserVerification;
 using Newtonsoft.Json;
 using Vault;
@@ -39,6 +43,13 @@ namespace MeltaTor.Tests.Support
                 string page = web.DownloadString(Address + "auth/pin?client_id=" + ClientId + "&email=" + Uri.EscapeDataString(email));
                 return Regex.Match(page, "id=\"pin\">(\\d+)<").Groups[1].Value;
             }
+        }
+
+        /// <summary>The names in a vault folder, as the signed-in user sees them.</summary>
+        public static List<string> Names(string path)
+        {
+            var user = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
+            return AccountClient.GetSelectedNodebyAccountList(user.delegateToken, user.EmailId, path).Select(child => child.name).ToList();
         }
 
         /// <summary>Signs the user in by PIN and returns the reply.</summary>

@@ -45,6 +45,14 @@ namespace MeltaTor.Tests.Support
                 thread.IsBackground = true;
                 thread.Start();
                 ready.WaitOne();
+                // The add-in opens BaseDirectory + "\\Images\\X.png"; the runner's base directory has no
+                // trailing separator, so the files get that name beside it too, as the build gives them
+                // in the output folder.
+                string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
+                foreach (string file in Directory.GetFiles(baseDirectory, "*", SearchOption.AllDirectories).Where(f => f.Contains("/Images/") || f.Contains("/HtmlTemplates/")))
+                {
+                    File.Copy(file, baseDirectory + "\\" + Path.GetFileName(Path.GetDirectoryName(file)) + "\\" + Path.GetFileName(file), true);
+                }
                 Run(() =>
                 {
                     Mailbox = MailStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mails.json"));
@@ -96,17 +104,20 @@ namespace MeltaTor.Tests.Support
 
         public static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
+        /// <summary>Runs the action on the window's own thread (a dialog can belong to a worker thread).</summary>
+        public static void On(Form form, Action action) => form.Invoke(action);
+
         /// <summary>Clicks a button of a window; with wait false for a button that opens a modal window.</summary>
         public static void Press(Form form, string buttonName, bool wait = true)
         {
             Action click = () => Find<Button>(form, buttonName).PerformClick();
             if (wait)
             {
-                Run(click);
+                form.Invoke(click);
             }
             else
             {
-                Post(click);
+                form.BeginInvoke(click);
             }
         }
 
@@ -140,21 +151,36 @@ namespace MeltaTor.Tests.Support
                 Run(parent.Expand);
                 node = WaitFor(() => parent.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == name), "the node " + name);
             }
-            Run(() => UserEvent(tree, "OnAfterSelect", node, () => tree.SelectedNode = node));
+            Run(() => UserEvent(tree, "OnAfterSelect", new TreeViewEventArgs(node, TreeViewAction.ByMouse), () => tree.SelectedNode = node));
             return node;
         }
 
         /// <summary>Ticks a tree node's check box as a user does.</summary>
-        public static void Check(TreeView tree, TreeNode node) => Run(() => UserEvent(tree, "OnAfterCheck", node, () => node.Checked = true));
+        public static void Check(TreeView tree, TreeNode node) =>
+            Run(() => UserEvent(tree, "OnAfterCheck", new TreeViewEventArgs(node, TreeViewAction.ByMouse), () => node.Checked = true));
+
+        /// <summary>Ends the editing of a node's label with the text the user typed; with wait false when it shows a message.</summary>
+        public static void EditLabel(TreeView tree, TreeNode node, string label, bool wait = true)
+        {
+            Action edit = () => UserEvent(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, label), () => { });
+            if (wait)
+            {
+                Run(edit);
+            }
+            else
+            {
+                Post(edit);
+            }
+        }
 
         /// <summary>
-        /// Does the change, then raises the tree's event again as made by the mouse: the forms act only on
-        /// what the user does, and a change made in code says it came from code.
+        /// Does the change, then raises the tree's event as the user's doing: the forms act only on what
+        /// the user does, and a change made in code says it came from code.
         /// </summary>
-        private static void UserEvent(TreeView tree, string raise, TreeNode node, Action change)
+        private static void UserEvent(TreeView tree, string raise, EventArgs e, Action change)
         {
             change();
-            typeof(TreeView).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { new TreeViewEventArgs(node, TreeViewAction.ByMouse) });
+            typeof(TreeView).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { e });
         }
 
         /// <summary>Waits for a message box, presses the button with that text, and returns the message.</summary>
