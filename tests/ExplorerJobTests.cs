@@ -145,5 +145,141 @@ namespace MeltaTor.Tests
             Ui.Click(Ui.Ribbon("AddSyncHome"), "btnUn_sync");
             Ui.WaitForForm("MainForm");
         }
+
+        [Fact]
+        public void UploadEmailUploadsTheSelectedMailAsAMsgFile()
+        {
+            Form form = OpenUploadEmail("Your newsletter subscription");
+            Assert.Equal("Email Message: Your newsletter subscription.msg", Ui.Run(() => Ui.Find<RichTextBox>(form, "textFileUploaded").Text));
+            Ui.Pick(Ui.Find<TreeView>(form, "TreeFileExplorerUploadFiles"), "Contoso", "Projects", "Alpha");
+            Ui.Press(form, "btnUploadInserLink", wait: false);
+            Assert.Equal("1  file(s) were uploaded successfully.", Ui.Answer("OK"));
+            Ui.WaitClosed(form);
+            Assert.Contains("Your newsletter subscription_D4B7E2A0C9F14B6E85A3D0C7B2E9F614.msg", Service.Names("Contoso\\Projects\\Alpha"));
+        }
+
+        [Fact]
+        public void EditModeUploadsUnderTheEditedNameWithItsDescription()
+        {
+            Form form = OpenUploadEmail("Your newsletter subscription");
+            Ui.Pick(Ui.Find<TreeView>(form, "TreeFileExplorerUploadFiles"), "Contoso", "Projects", "Alpha");
+            Ui.Run(() => Ui.Find<CheckBox>(form, "chkEdit").Checked = true);
+            Ui.Press(form, "btnUploadInserLink", wait: false);
+            Form edit = Ui.WaitForForm("ConfirmationFileUploader");
+            Ui.On(edit, () =>
+            {
+                DataGridViewRow row = Ui.Find<DataGridView>(edit, "dataGridFiles").Rows[0];
+                row.Cells["colFileName"].Value = "newsletter.msg";
+                row.Cells["colDescription"].Value = "From Frank";
+            });
+            Ui.Press(edit, "btnUpload");
+            Assert.Equal("1 file(s) were uploaded successfully.", Ui.Answer("OK"));
+            Assert.Equal("From Frank", Service.Node("Contoso\\Projects\\Alpha\\newsletter.msg")["description"]);
+        }
+
+        [Fact]
+        public void CancelDuringAnUploadOffersToDeleteWhatWasUploadedAndDoes()
+        {
+            Outlook.MailItem mail = Ui.Mailbox.NewMail();
+            string folder = Path.Combine(Path.GetTempPath(), "meltator-cancel");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "first.txt"), "first");
+            File.WriteAllBytes(Path.Combine(folder, "large.bin"), new byte[200 * 1024 * 1024]);
+            File.WriteAllText(Path.Combine(folder, "last.txt"), "last");
+            foreach (string file in new[] { "first.txt", "large.bin", "last.txt" })
+            {
+                mail.Attachments.Add(Path.Combine(folder, file));
+            }
+            Outlook.Application.CurrentExplorer.Selection.Select(mail);
+            Ui.Click(Ui.Ribbon("AddSyncHome"), "btnUploadAttachments");
+            Form form = Ui.WaitForForm("FilesUploadForm");
+            Ui.Pick(Ui.Find<TreeView>(form, "TreeFileExplorerUploadFiles"), "Contoso", "Projects", "Beta");
+            Ui.Press(form, "btnUploadInserLink");
+            Ui.WaitFor(() => Ui.Find<ProgressBar>(form, "progressBar1").Value == 33, "the large file's upload", 60);
+            Ui.Press(form, "btnProgressCancel", wait: false);
+            Assert.Equal(CommonResource.CancelConfirmation, Ui.Answer("Yes"));
+            Assert.Equal(CommonResource.TheFollowing + 1 + CommonResource.FileswereUploadedBeforeYouCancelledUploadedProcess + "first.txt \n" + CommonResource.DeleteFilesConfirmationMsg, Ui.Answer("Yes"));
+            Assert.Equal("All 1 files were deleted.", Ui.Answer("OK"));
+            Ui.WaitClosed(form);
+            Assert.Equal(new[] { "large.bin" }, Service.Names("Contoso\\Projects\\Beta"));
+        }
+
+        [Fact]
+        public void FolderWorkChangesTheVaultAndRefusesBadNames()
+        {
+            Form form = OpenUploadEmail("Your newsletter subscription");
+            var tree = Ui.Find<TreeView>(form, "TreeFileExplorerUploadFiles");
+            Ui.Pick(tree, "Contoso", "Projects");
+            Ui.Press(form, "btnNewFolder");
+            Ui.EditLabel(tree, Ui.Run(() => tree.SelectedNode.LastNode), "Gamma");
+            Assert.Contains("Gamma", Service.Names("Contoso\\Projects"));
+
+            foreach (var (name, message) in new[] { ("", CommonResource.FolderNameReqMsg), ("a/b", CommonResource.FileFolderValidationMsg), ("Alpha", CommonResource.DuplicateFolderMsg) })
+            {
+                Ui.Pick(tree, "Contoso", "Projects");
+                Ui.Press(form, "btnNewFolder");
+                Ui.EditLabel(tree, Ui.Run(() => tree.SelectedNode.LastNode), name, wait: false);
+                Assert.Equal(message, Ui.Answer("OK"));
+            }
+
+            TreeNode gamma = Ui.Pick(tree, "Contoso", "Projects", "Gamma");
+            Ui.Run(() => tree.ContextMenuStrip.Items["Rename"].PerformClick());
+            Ui.EditLabel(tree, gamma, "Delta");
+            Ui.Pick(tree, "Contoso", "Projects", "Delta");
+            Ui.Post(() => tree.ContextMenuStrip.Items["Delete"].PerformClick());
+            Assert.Equal(string.Format(CommonResource.DeleteConfirmMessage, "Contoso\\Projects\\Delta"), Ui.Answer("Yes"));
+            Assert.DoesNotContain("Delta", Service.Names("Contoso\\Projects"));
+            Assert.DoesNotContain("Gamma", Service.Names("Contoso\\Projects"));
+        }
+
+        [Fact]
+        public void UploadAttachmentsUploadsTheAttachmentsAndRefusesAMailWithout()
+        {
+            RibbonBase readMail = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Read")).Single(ribbon => ribbon.Name == "AddSyncReadMail");
+            Ui.Select(Inbox, "RE: Budget");
+            Ui.Click(readMail, "btnUploadAttachments");
+            Assert.Equal(CommonResource.NullAttachmentMsg, Ui.Answer("OK"));
+
+            Ui.Select(Inbox, "Budget");
+            Ui.Click(readMail, "btnUploadAttachments");
+            Form form = Ui.WaitForForm("FilesUploadForm");
+            Ui.Pick(Ui.Find<TreeView>(form, "TreeFileExplorerUploadFiles"), "Contoso", "Projects", "Beta");
+            Ui.Press(form, "btnUploadInserLink", wait: false);
+            // The mail's recipients include Dave, who has no access to Beta.
+            Assert.Contains("dave@contoso.example", Ui.Answer("No"));
+            Assert.Equal("2  file(s) were uploaded successfully.", Ui.Answer("OK"));
+            Assert.Equal(new[] { "budget-q3.txt", "notes.txt" }, Service.Names("Contoso\\Projects\\Beta"));
+        }
+
+        [Fact]
+        public void SetupsExplorerButtonChoiceShowsOnTheRibbonsNextLoad()
+        {
+            Ui.Click(Ui.Ribbon("AddSyncHome"), "btnSetup");
+            Form setup = Ui.WaitForForm("SetupForm");
+            Ui.Run(() => Ui.Find<RadioButton>(setup, "rbUploadAttachments").Checked = true);
+            Ui.Press(setup, "btnSave", wait: false);
+            Ui.Answer("OK");
+            Assert.Equal("Upload Attachments", ((ContentSettingModel)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(ContentSettingModel), "ContentSetting")).MailExplorerSetting);
+
+            RibbonBase readMail = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Read")).Single(ribbon => ribbon.Name == "AddSyncReadMail");
+            Assert.True(Ui.Control(readMail, "splitUploadAttachment").Visible);
+            Assert.False(Ui.Control(readMail, "splitUploadEmails").Visible);
+        }
+
+        [Fact]
+        public void FeedbackAndSupportLogsAFailureToOpenAMailProgram()
+        {
+            // No mail program can be started on this machine: the failure is logged, not thrown.
+            int logged = Ui.Log.ToString().Split(new[] { "Win32Exception" }, StringSplitOptions.None).Length;
+            Ui.Click(Ui.Ribbon("AddSyncHome"), "btnHelp_Support");
+            Ui.WaitFor(() => Ui.Log.ToString().Split(new[] { "Win32Exception" }, StringSplitOptions.None).Length > logged, "the logged failure");
+        }
+
+        private static Form OpenUploadEmail(string subject)
+        {
+            Ui.Select(Inbox, subject);
+            Ui.Click(Ui.Ribbon("AddSyncHome"), "btnUploadEmail");
+            return Ui.WaitForForm("FilesUploadForm");
+        }
     }
 }

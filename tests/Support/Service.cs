@@ -52,6 +52,13 @@ namespace MeltaTor.Tests.Support
             return AccountClient.GetSelectedNodebyAccountList(user.delegateToken, user.EmailId, path).Select(child => child.name).ToList();
         }
 
+        /// <summary>A vault node's properties, as the signed-in user sees them.</summary>
+        public static Newtonsoft.Json.Linq.JToken Node(string path)
+        {
+            var user = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
+            return Newtonsoft.Json.Linq.JObject.Parse(MeltaTor.Services.Services.AccountServices.ClientAccountServices.GetApiStructuredUnStructuredAccount(user.delegateToken, user.EmailId, path))["message"];
+        }
+
         /// <summary>Signs the user in by PIN and returns the reply.</summary>
         public static PinBasedAuthenticationHandler SignIn(string email = Alice) =>
             JsonConvert.DeserializeObject<PinBasedAuthenticationHandler>(Authenticate.PinBasedAuthorizeUser(ClientId, email, GetPin(email)).Result);

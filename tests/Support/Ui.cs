@@ -25,6 +25,9 @@ namespace MeltaTor.Tests.Support
 
         public static MailStore Mailbox { get; private set; }
 
+        /// <summary>What the add-in traced, which is where LogMessage records errors.</summary>
+        public static readonly StringWriter Log = new StringWriter();
+
         /// <summary>
         /// Loads the add-in once; then, for each test, closes what the last one left open, restarts the
         /// vault stand-in, removes the saved settings and, unless told not to, signs Alice in.
@@ -33,6 +36,7 @@ namespace MeltaTor.Tests.Support
         {
             if (invoker == null)
             {
+                System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(Log));
                 var ready = new ManualResetEvent(false);
                 var thread = new Thread(() =>
                 {
@@ -124,14 +128,14 @@ namespace MeltaTor.Tests.Support
         /// <summary>The add-in's designer ribbon of the given class, as the explorer has it.</summary>
         public static RibbonBase Ribbon(string className) => Host.Ribbons.Single(ribbon => ribbon.GetType().Name == className);
 
-        /// <summary>Clicks a ribbon control (found by name, also inside split buttons), as Office does.</summary>
-        public static void Click(RibbonBase ribbon, string controlName)
-        {
-            RibbonControl control = ribbon.Tabs.SelectMany(tab => tab.Groups).SelectMany(group => group.Items)
+        /// <summary>A ribbon control, found by name, also inside split buttons.</summary>
+        public static RibbonControl Control(RibbonBase ribbon, string controlName) =>
+            ribbon.Tabs.SelectMany(tab => tab.Groups).SelectMany(group => group.Items)
                 .SelectMany(item => item is RibbonSplitButton split ? split.Items.Prepend(split) : new[] { item })
                 .Single(item => item.Name == controlName);
-            Post(control.PerformClick);
-        }
+
+        /// <summary>Clicks a ribbon control, as Office does.</summary>
+        public static void Click(RibbonBase ribbon, string controlName) => Post(Control(ribbon, controlName).PerformClick);
 
         /// <summary>Selects a mail in the explorer: the first in the folder with that subject.</summary>
         public static Outlook.MailItem Select(Outlook.Folder folder, string subject)
@@ -159,10 +163,14 @@ namespace MeltaTor.Tests.Support
         public static void Check(TreeView tree, TreeNode node) =>
             Run(() => UserEvent(tree, "OnAfterCheck", new TreeViewEventArgs(node, TreeViewAction.ByMouse), () => node.Checked = true));
 
-        /// <summary>Ends the editing of a node's label with the text the user typed; with wait false when it shows a message.</summary>
+        /// <summary>Types a label into the node's open label editor and ends the edit; with wait false when it shows a message.</summary>
         public static void EditLabel(TreeView tree, TreeNode node, string label, bool wait = true)
         {
-            Action edit = () => UserEvent(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, label), () => { });
+            Action edit = () =>
+            {
+                tree.Controls.OfType<TextBox>().Single().Text = label;
+                node.EndEdit(false);
+            };
             if (wait)
             {
                 Run(edit);
@@ -177,7 +185,7 @@ namespace MeltaTor.Tests.Support
         /// Does the change, then raises the tree's event as the user's doing: the forms act only on what
         /// the user does, and a change made in code says it came from code.
         /// </summary>
-        private static void UserEvent(TreeView tree, string raise, EventArgs e, Action change)
+        private static void UserEvent(TreeView tree, string raise, TreeViewEventArgs e, Action change)
         {
             change();
             typeof(TreeView).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { e });
