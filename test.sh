@@ -15,6 +15,10 @@ xvfb-run -a -s "-screen 0 1280x1024x24" mono "$packages/xunit.runner.console/2.9
 status=${PIPESTATUS[0]}
 set -e
 summary=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' "$log" | tail -1)
+if [ -z "$summary" ]; then
+    echo "0 passed, 1 failed"
+    exit 1
+fi
 read -r total errors failed skipped <<<"$(echo "$summary" | grep -o '[0-9]\+' | tr '\n' ' ')"
-echo "${summary:+$((total - errors - failed - skipped)) passed, $((failed + errors)) failed}${summary:-0 passed, 1 failed}"
-[ -n "$summary" ] && [ "$status" -eq 0 ]
+echo "$((total - errors - failed - skipped)) passed, $((failed + errors)) failed"
+[ "$status" -eq 0 ]

@@ -47,5 +47,35 @@ namespace MeltaTor.Tests
             Ui.Click(Ui.Ribbon("AddSyncHome"), "btnSetup");
             Ui.WaitForForm("SetupForm");
         }
+            [Fact]
+        public void TheRibbonXmlIsGivenForTheExplorerAndComposeWindowsOnly()
+        {
+            string explorer = Ui.Run(() => Ui.Host.LoadCustomUI("Microsoft.Outlook.Explorer"));
+            Assert.Contains("onLoad=\"Ribbon_Load\"", explorer);
+            Assert.Equal(explorer, Ui.Run(() => Ui.Host.LoadCustomUI("Microsoft.Outlook.Mail.Compose")));
+            Assert.Equal(string.Empty, Ui.Run(() => Ui.Host.LoadCustomUI("Microsoft.Outlook.Mail.Read")));
+        }
+
+        [Fact]
+        public void ASavedSignInCountsUntilItExpiresAndAFailedOneSavesNothing()
+        {
+            Assert.False(AppManager.SaveUserSettings(new PinBasedAuthenticationHandler { error = new AuthError { success = false } }, "123456", true, Service.Alice));
+            Assert.Null(UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting"));
+            Assert.False(AppManager.PinBasedValiadteUserSetting());
+
+            var reply = new PinBasedAuthenticationHandler { error = new AuthError { success = true }, message = new PinMessage { token = "abc", expires = 600 } };
+            Assert.True(AppManager.SaveUserSettings(reply, "123456", true, Service.Alice));
+            var saved = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
+            Assert.Equal("abc", saved.delegateToken);
+            Assert.True(Convert.ToBoolean(Cryptography.DecryptText(saved.isTokenValid)));
+            Assert.Equal("123456", Cryptography.DecryptText(saved.Pin));
+            Assert.True(AppManager.PinBasedValiadteUserSetting());
+            Assert.Equal("Upload Emails", ((ContentSettingModel)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(ContentSettingModel), "ContentSetting")).MailExplorerSetting);
+
+            reply.message.expires = -1;
+            Assert.True(AppManager.SaveUserSettings(reply, "123456", false, Service.Alice));
+            Assert.Null(((DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting")).Pin);
+            Assert.False(AppManager.PinBasedValiadteUserSetting());
+        }
     }
 }

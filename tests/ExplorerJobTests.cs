@@ -202,6 +202,7 @@ namespace MeltaTor.Tests
             Assert.Equal("All 1 files were deleted.", Ui.Answer("OK"));
             Ui.WaitClosed(form);
             Assert.Equal(new[] { "large.bin" }, Service.Names("Contoso\\Projects\\Beta"));
+            Directory.Delete(folder, true);
         }
 
         [Fact]
@@ -228,7 +229,7 @@ namespace MeltaTor.Tests
             Ui.Pick(tree, "Contoso", "Projects", "Delta");
             Ui.Post(() => tree.ContextMenuStrip.Items["Delete"].PerformClick());
             Assert.Equal(string.Format(CommonResource.DeleteConfirmMessage, "Contoso\\Projects\\Delta"), Ui.Answer("Yes"));
-            Assert.DoesNotContain("Delta", Service.Names("Contoso\\Projects"));
+            Ui.WaitFor(() => !Service.Names("Contoso\\Projects").Contains("Delta"), "the delete");
             Assert.DoesNotContain("Gamma", Service.Names("Contoso\\Projects"));
         }
 

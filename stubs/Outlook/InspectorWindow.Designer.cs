@@ -53,6 +53,7 @@ namespace OutlookStandIn
             this.ribbonBar.Name = "ribbonBar";
             this.ribbonBar.Size = new System.Drawing.Size(800, 104);
             this.ribbonBar.TabIndex = 0;
+            this.ribbonBar.Clicking += new System.EventHandler(this.BecomeCurrentInspector);
             // 
             // pnlHeader
             // 
@@ -195,7 +196,7 @@ namespace OutlookStandIn
             this.Controls.Add(this.ribbonBar);
             this.Name = "InspectorWindow";
             this.Text = "Message";
-            this.Activated += new System.EventHandler(this.InspectorWindow_Activated);
+            this.Activated += new System.EventHandler(this.BecomeCurrentInspector);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.InspectorWindow_FormClosed);
             this.Load += new System.EventHandler(this.InspectorWindow_Load);
             this.pnlHeader.ResumeLayout(false);

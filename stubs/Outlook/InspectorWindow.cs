@@ -62,9 +62,11 @@ namespace OutlookStandIn
         }
 
         /// <summary>
-        /// Makes this window the current inspector.
+        /// Makes this window the current inspector when it is activated, and before one of its ribbon
+        /// buttons runs (Mono raises Activated only under a window manager that reports the active
+        /// window).
         /// </summary>
-        private void InspectorWindow_Activated(object sender, EventArgs e)
+        private void BecomeCurrentInspector(object sender, EventArgs e)
         {
             Outlook.Application.CurrentInspector = mail.GetInspector;
         }

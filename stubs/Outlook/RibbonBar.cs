@@ -31,6 +31,12 @@ namespace OutlookStandIn
         }
 
         /// <summary>
+        /// Raised before a ribbon control's Click runs, since in Office that click makes the ribbon's
+        /// window the active one.
+        /// </summary>
+        public event EventHandler Clicking;
+
+        /// <summary>
         /// Loads and shows the add-in's ribbons and ribbon XML for one window.
         /// </summary>
         /// <param name="host">The loaded add-in, or null when it failed to load.</param>
@@ -133,6 +139,7 @@ namespace OutlookStandIn
         private void ClickControl(RibbonControl control)
         {
             ShowStatus(string.Empty);
+            Clicking?.Invoke(this, EventArgs.Empty);
             CallAddIn(control.PerformClick);
             UpdateVisibility();
         }

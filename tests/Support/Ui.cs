@@ -206,10 +206,14 @@ namespace MeltaTor.Tests.Support
         public static void ChooseFile(string path)
         {
             Form dialog = WaitFor(() => Forms().FirstOrDefault(form => form.GetType().Name == "DialogForm" && form.Visible), "a file dialog");
+            object owner = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            // Mono's dialog deadlocks when it is closed while it still fills its file list.
+            Thread.Sleep(2000);
             dialog.BeginInvoke(new Action(() =>
             {
-                dialog.Controls.Find("fileNameComboBox", true).OfType<ComboBox>().Concat(dialog.Controls.OfType<ComboBox>()).First().Text = path;
-                dialog.Controls.OfType<Button>().First(b => b.Text.Replace("&", string.Empty) == "Open").PerformClick();
+                ((ComboBox)field("fileNameComboBox")).Text = path;
+                ((Button)field("openSaveButton")).PerformClick();
             }));
             WaitClosed(dialog);
         }
