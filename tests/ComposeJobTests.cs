@@ -74,6 +74,19 @@ namespace MeltaTor.Tests
         }
 
         [Fact]
+        public void LinkingAFolderChecksTheRecipientsAccessToTheFolder()
+        {
+            Outlook.MailItem mail = Compose("erin@contoso.example");
+            Form form = Open("splitBtnSendLink", "UploadFileForm");
+            Ui.Pick(Ui.Find<TreeView>(form, "TreeFileExplorerUpload"), "Contoso", "Projects", "Beta");
+            Ui.Press(form, "btnOk", wait: false);
+            Assert.Contains("Sending link to: Contoso\\Projects\\Beta \n" + CommonResource.UserAccesssWarningMsg + " erin@contoso.example", Ui.Answer("No"));
+            Ui.WaitClosed(form);
+            Assert.Contains(CommonResource.FolderSharingMessage, mail.HTMLBody);
+            Assert.Contains("<a href='" + Service.Address + "link/Contoso/Projects/Beta'><span style='color:blue'>Beta</span></a>", mail.HTMLBody);
+        }
+
+        [Fact]
         public void SearchHitsCanBeLinkedAndCancelSearchRestoresTheTree()
         {
             Outlook.MailItem mail = Compose("erin@contoso.example");

@@ -533,7 +533,7 @@ namespace MeltaTor
                                         // followed by the name returned by UpdateDescription. The
                                         // other branch uses element 1 as the link text.
                                         emailFiles += "<a href='" + getStatus[0] + "'><span style='color:blue'>" + getStatus[0] + "</span></a>  " + newFileName + "<br>";
-                                        this.belnoRenUploadedFilesList.Add( new ConfirmationFileUploaderModel() {isUploaded=true,FileName = getStatus[0] });
+                                        this.belnoRenUploadedFilesList.Add( new ConfirmationFileUploaderModel() {isUploaded=true,FileName = getStatus[1] });
                                     }
                                 }
                             }

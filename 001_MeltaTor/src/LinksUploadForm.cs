@@ -300,7 +300,7 @@ namespace MeltaTor
                         TreeNode selectedSearchedNode = this.treeNodeValueModel.SelectedTreeNode;
                         var path = selectedSearchedNode.ToolTipText.Split('/');
 
-                        selectedNodeData.NodeType  = "FileNodeType";
+                        selectedNodeData.NodeType  = "FolderNodeType";
                         selectedNodeData.selectedNodeAccountName = path[0];
                         selectedNodeData.selectedNodeVault = path[1];
                         selectedNodeData.selectedNodeFullPath = selectedSearchedNode.ToolTipText;

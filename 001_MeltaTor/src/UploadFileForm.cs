@@ -393,7 +393,7 @@ namespace MeltaTor
                     {
                         var selectedNodeInfo = checkedNodeList.Where(p => p.NodeType != "FileNodeType").Select(p => p.SelectedTreeNode).FirstOrDefault();
                         var fullfilePath = selectedNodeInfo.ToolTipText.Split('/');
-                        getAccessMethodParameters.NodeType = "FileNodeType";
+                        getAccessMethodParameters.NodeType = "FolderNodeType";
                         getAccessMethodParameters.selectedNodeAccountName = fullfilePath[0];
                         getAccessMethodParameters.selectedNodeVault = fullfilePath[1];
                         getAccessMethodParameters.selectedNodeFullPath = selectedNodeInfo.ToolTipText;
@@ -403,7 +403,7 @@ namespace MeltaTor
                         var selectedNodeInfo = checkedNodeList.Where(p => p.NodeType != "FileNodeType").Select(p => p.SelectedTreeNode).FirstOrDefault();
                         var ListOfNode = TreeViewExtensions.AncestorsAndSelf(selectedNodeInfo);
                         var fileAffectedAccoubt = ListOfNode.Where(p => p.Parent == null).FirstOrDefault();
-                        getAccessMethodParameters.NodeType = "FileNodeType";
+                        getAccessMethodParameters.NodeType = "FolderNodeType";
                         getAccessMethodParameters.selectedNodeAccountName = fileAffectedAccoubt.Text;
                         getAccessMethodParameters.selectedNodeVault = ListOfNode.Where(p => (string)p.Tag == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
                         getAccessMethodParameters.selectedNodeFullPath = selectedNodeInfo.FullPath;
