@@ -59,11 +59,11 @@ namespace MeltaTor.Tests
         [Fact]
         public void ASavedSignInCountsUntilItExpiresAndAFailedOneSavesNothing()
         {
-            Assert.False(AppManager.SaveUserSettings(new PinBasedAuthenticationHandler { error = new AuthError { success = false } }, "123456", true, Service.Alice));
+            Assert.False(AppManager.SaveUserSettings(new PinBasedAuthenticationHandler { error = new BusinessObject.ViewModel.Error { success = false } }, "123456", true, Service.Alice));
             Assert.Null(UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting"));
             Assert.False(AppManager.PinBasedValiadteUserSetting());
 
-            var reply = new PinBasedAuthenticationHandler { error = new AuthError { success = true }, message = new PinMessage { token = "abc", expires = 600 } };
+            var reply = new PinBasedAuthenticationHandler { error = new BusinessObject.ViewModel.Error { success = true }, message = new PinMessage { token = "abc", expires = 600 } };
             Assert.True(AppManager.SaveUserSettings(reply, "123456", true, Service.Alice));
             var saved = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
             Assert.Equal("abc", saved.delegateToken);

@@ -9,13 +9,6 @@ namespace MeltaTor.BusinessObject.ViewModel.AccountDetails
         public Message message { get; set; }
     }
 
-    public class Error
-    {
-        public bool success { get; set; }
-        public string error_code { get; set; }
-        public string error_text { get; set; }
-    }
-
     public class Message
     {
         public List<Child> children { get; set; }

@@ -5,15 +5,8 @@ namespace MeltaTor.BusinessObject.ViewModel.UploadModel
     /// <summary>A reply of the upload, description and folder calls.</summary>
     public class CreateFileHandler
     {
-        public UploadError error { get; set; }
+        public Error error { get; set; }
         public UploadMessage message { get; set; }
-    }
-
-    public class UploadError
-    {
-        public bool success { get; set; }
-        public string error_code { get; set; }
-        public string error_text { get; set; }
     }
 
     public class UploadMessage

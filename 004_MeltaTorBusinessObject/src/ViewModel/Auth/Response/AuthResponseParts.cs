@@ -1,12 +1,5 @@
 namespace MeltaTor.BusinessObject.ViewModel.Auth.Response
 {
-    public class AuthError
-    {
-        public bool success { get; set; }
-        public object error_code { get; set; }
-        public string error_text { get; set; }
-    }
-
     public class AuthMessage
     {
         public string code { get; set; }
