@@ -28,6 +28,7 @@ namespace OutlookStandIn
             Ribbons = addIn.Start(out IRibbonExtensibility ribbonExtensibility);
             RibbonCollectionBase.Ribbons = Ribbons;
             RibbonExtensibility = ribbonExtensibility;
+            System.Windows.Forms.Application.Idle += (sender, e) => OpenFormsFilter.DropClosedForms();
         }
 
         /// <summary>The add-in's ThisAddIn.</summary>

@@ -3,6 +3,7 @@
 // forms, so that the add-in sees only its own forms there.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -33,6 +34,18 @@ namespace OutlookStandIn
             windows.Add(window);
             window.HandleCreated += (sender, e) => Remove(window);
             window.FormClosed += (sender, e) => windows.Remove(window);
+        }
+
+        /// <summary>
+        /// Takes out the forms that were closed before they were shown (as in a Load handler): Mono leaves
+        /// them in Application.OpenForms, .NET on Windows doesn't.
+        /// </summary>
+        public static void DropClosedForms()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.IsDisposed).ToList())
+            {
+                remove.Invoke(Application.OpenForms, new object[] { form });
+            }
         }
 
         /// <summary>Takes a form out of Application.OpenForms if it is one of the stand-in's windows.</summary>
