@@ -34,10 +34,12 @@ namespace MeltaTor.Tests
             return mail;
         }
 
+        /// <summary>The new-mail ribbon of a compose window, as it loads with the window.</summary>
+        private static RibbonBase ComposeRibbon() => Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Compose")).Single(r => r.Name == "UploadFile");
+
         private static Form Open(string button, string form)
         {
-            RibbonBase ribbon = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Compose")).Single(r => r.Name == "UploadFile");
-            Ui.Click(ribbon, button);
+            Ui.Click(ComposeRibbon(), button);
             return Ui.WaitForForm(form);
         }
 
@@ -133,8 +135,7 @@ namespace MeltaTor.Tests
         {
             Outlook.MailItem mail = Compose("bob@contoso.example");
             string file = LocalFile("minutes.txt", "Minutes");
-            RibbonBase ribbon = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Compose")).Single(r => r.Name == "UploadFile");
-            Ui.Click(ribbon, "btnUploadFiles");
+            Ui.Click(ComposeRibbon(), "btnUploadFiles");
             Ui.ChooseFile(file);
             Form form = Ui.WaitForForm("FilesUploadForm");
             Ui.Pick(Ui.Find<TreeView>(form, "TreeFileExplorerUploadFiles"), "Contoso", "Projects", "Alpha");
@@ -174,8 +175,7 @@ namespace MeltaTor.Tests
 
         private static string OpenWithoutAttachments()
         {
-            RibbonBase ribbon = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Compose")).Single(r => r.Name == "UploadFile");
-            Ui.Click(ribbon, "btnUploadAttachments");
+            Ui.Click(ComposeRibbon(), "btnUploadAttachments");
             return Ui.Answer("OK");
         }
 
