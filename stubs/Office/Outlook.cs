@@ -22,8 +22,6 @@ namespace Microsoft.Office.Interop.Outlook
 
     public enum OlDefaultFolders { olFolderSentMail = 5, olFolderInbox = 6 }
 
-    public enum OlCategoryColor { olCategoryColorNone = 0, olCategoryColorRed = 1, olCategoryColorGreen = 5, olCategoryColorBlue = 8 }
-
     public delegate void ItemsEvents_ItemAddEventHandler(object Item);
 
     /// <summary>
@@ -42,8 +40,6 @@ namespace Microsoft.Office.Interop.Outlook
         public Explorer ActiveExplorer() => CurrentExplorer;
 
         public Inspector ActiveInspector() => CurrentInspector;
-
-        public NameSpace GetNamespace(string Type) => CurrentSession;
     }
 
     public class Explorer
@@ -92,7 +88,6 @@ namespace Microsoft.Office.Interop.Outlook
     public class Category
     {
         public string Name { get; set; }
-        public OlCategoryColor Color { get; set; }
     }
 
     /// <summary>The session's master category list.</summary>
@@ -107,7 +102,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public Category Add(string Name, object Color = null, object ShortcutKey = null)
         {
-            var category = new Category { Name = Name, Color = Color is OlCategoryColor color ? color : OlCategoryColor.olCategoryColorNone };
+            var category = new Category { Name = Name };
             categories.Add(category);
             return category;
         }
@@ -268,11 +263,12 @@ namespace Microsoft.Office.Interop.Outlook
 
         public DateTime CreationTime { get; set; }
 
-        public bool Saved { get; private set; }
-
         public Inspector GetInspector => inspector ?? (inspector = new Inspector(this));
 
-        public void Save() => Saved = true;
+        /// <summary>The stand-in keeps its items in memory only: there is nothing to store.</summary>
+        public void Save()
+        {
+        }
 
         /// <summary>Writes the message to Path, as a plain RFC 822 text rather than Outlook's binary .msg.</summary>
         public void SaveAs(string Path, object Type = null)
@@ -336,13 +332,11 @@ namespace Microsoft.Office.Interop.Outlook
         public OlAddressEntryUserType AddressEntryUserType { get; set; } = OlAddressEntryUserType.olSmtpAddressEntry;
 
         public ExchangeUser GetExchangeUser() =>
-            AddressEntryUserType == OlAddressEntryUserType.olSmtpAddressEntry ? null : new ExchangeUser { PrimarySmtpAddress = Address, Name = Name };
+            AddressEntryUserType == OlAddressEntryUserType.olSmtpAddressEntry ? null : new ExchangeUser { PrimarySmtpAddress = Address };
     }
 
     public class ExchangeUser
     {
-        public string Name { get; set; }
-
         public string PrimarySmtpAddress { get; set; }
     }
 
