@@ -21,6 +21,9 @@ namespace MeltaTor.Tests.Support
     {
         private static Control invoker;
 
+        /// <summary>What held the window's thread up for good; the tests after it fail at once.</summary>
+        private static string heldUpBy;
+
         public static AddInHost Host { get; private set; }
 
         public static MailStore Mailbox { get; private set; }
@@ -49,6 +52,10 @@ namespace MeltaTor.Tests.Support
                 thread.IsBackground = true;
                 thread.Start();
                 ready.WaitOne();
+                // Mono's file dialog opens in the working folder (test.sh gives it no remembered one) and makes
+                // thumbnails of the pictures there on a thread that can deadlock with the dialog's closing:
+                // the tests work in a folder of their own, with no pictures in it.
+                Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "MeltaTor.Tests")).FullName);
                 // The add-in opens BaseDirectory + "\\Images\\X.png"; the runner's base directory has no
                 // trailing separator, so the files get that name beside it too, as the build gives them
                 // in the output folder.
@@ -76,9 +83,34 @@ namespace MeltaTor.Tests.Support
             }
         }
 
-        public static void Run(Action action) => invoker.Invoke(action);
+        public static void Run(Action action) => Call(invoker, action);
 
-        public static T Run<T>(Func<T> function) => (T)invoker.Invoke(function);
+        public static T Run<T>(Func<T> function) => (T)Call(invoker, function);
+
+        /// <summary>
+        /// Runs the call on the control's thread and waits for it; a call held up there (by a message box
+        /// that nobody answers) fails the test instead of hanging the run.
+        /// </summary>
+        private static object Call(Control control, Delegate call)
+        {
+            if (heldUpBy != null)
+            {
+                Assert.Fail(heldUpBy);
+            }
+            IAsyncResult result = control.BeginInvoke(call);
+            if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)))
+            {
+                heldUpBy = "The window's thread is held up";
+                // Read off this thread, as it stands: the window's thread can't be asked.
+                for (int i = 0; i < Application.OpenForms.Count; i++)
+                {
+                    Form form = Application.OpenForms[i];
+                    heldUpBy += " | " + form.Name + " " + MessageText(form);
+                }
+                Assert.Fail(heldUpBy);
+            }
+            return control.EndInvoke(result);
+        }
 
         /// <summary>Runs the action on the UI thread without waiting, for an action that opens a modal window.</summary>
         public static void Post(Action action) => invoker.BeginInvoke(action);
@@ -109,7 +141,7 @@ namespace MeltaTor.Tests.Support
         public static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
         /// <summary>Runs the action on the window's own thread (a dialog can belong to a worker thread).</summary>
-        public static void On(Form form, Action action) => form.Invoke(action);
+        public static void On(Form form, Action action) => Call(form, action);
 
         /// <summary>Clicks a button of a window; with wait false for a button that opens a modal window.</summary>
         public static void Press(Form form, string buttonName, bool wait = true)
@@ -117,7 +149,7 @@ namespace MeltaTor.Tests.Support
             Action click = () => Find<Button>(form, buttonName).PerformClick();
             if (wait)
             {
-                form.Invoke(click);
+                Call(form, click);
             }
             else
             {
@@ -195,12 +227,15 @@ namespace MeltaTor.Tests.Support
         public static string Answer(string button)
         {
             Form box = WaitFor(() => Forms().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm" && form.Visible), "a message box");
-            string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+            string text = MessageText(box);
             Button pressed = box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", string.Empty) == button);
             box.BeginInvoke(new Action(pressed.PerformClick));
             WaitClosed(box);
             return text;
         }
+
+        /// <summary>A message box's text (null for another window).</summary>
+        private static string MessageText(Form box) => (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box);
 
         /// <summary>Waits for a file dialog, enters the path and presses its Open button.</summary>
         public static void ChooseFile(string path)
