@@ -223,16 +223,30 @@ namespace MeltaTor.Tests.Support
             typeof(TreeView).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { e });
         }
 
-        /// <summary>Waits for a message box, presses the button with that text, and returns the message.</summary>
+        /// <summary>
+        /// Waits for a message box, presses the button with that text, and returns the message. A box of
+        /// the window thread is answered once the handler that showed it has gone on to its end, or to
+        /// the next window it opens, as a user waits for the program to answer.
+        /// </summary>
         public static string Answer(string button)
         {
             Form box = WaitFor(() => Forms().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm" && form.Visible), "a message box");
             string text = MessageText(box);
             Button pressed = box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", string.Empty) == button);
+            bool ownThread = Run(() => !box.InvokeRequired);
+            int depth = Run(MessageLoops);
+            List<Form> open = Run(() => Forms().Where(form => form.Visible).ToList());
             box.BeginInvoke(new Action(pressed.PerformClick));
             WaitClosed(box);
+            if (ownThread)
+            {
+                WaitFor(() => MessageLoops() < depth || Forms().Any(form => form.Visible && !open.Contains(form)), "the answer to be handled");
+            }
             return text;
         }
+
+        /// <summary>How many message loops the window thread is in: a handler that waits in a dialog or pumps adds one.</summary>
+        private static int MessageLoops() => new System.Diagnostics.StackTrace().GetFrames().Count(frame => frame.GetMethod().Name == "RunLoop" || frame.GetMethod().Name == "DoEvents");
 
         /// <summary>A message box's text (null for another window).</summary>
         private static string MessageText(Form box) => (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box);
