@@ -42,7 +42,18 @@ namespace OutlookStandIn
         /// </summary>
         public static void DropClosedForms()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.IsDisposed).ToList())
+            List<Form> closed;
+            try
+            {
+                closed = Application.OpenForms.Cast<Form>().Where(form => form.IsDisposed).ToList();
+            }
+            catch (InvalidOperationException)
+            {
+                // A form of another thread (the add-in's workers show some) opened or closed meanwhile:
+                // the next idle time tries again.
+                return;
+            }
+            foreach (Form form in closed)
             {
                 remove.Invoke(Application.OpenForms, new object[] { form });
             }
