@@ -14,7 +14,7 @@ display=$(mktemp)
 Xvfb -displayfd 3 -screen 0 1280x1024x24 -nolisten tcp 3>"$display" 2>/dev/null &
 xvfb=$!
 trap 'kill $xvfb' EXIT
-while [ ! -s "$display" ]; do sleep 0.1; done
+while [ ! -s "$display" ] && kill -0 $xvfb; do sleep 0.1; done
 export DISPLAY=:$(cat "$display")
 # Mono's Windows Forms under Xvfb now and then loses a race between its threads, or crashes outright
 # (SIGSEGV in native code): a test that did not pass runs once more, then once again, in a new process.
