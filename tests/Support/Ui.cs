@@ -100,13 +100,8 @@ namespace MeltaTor.Tests.Support
             IAsyncResult result = control.BeginInvoke(call);
             if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)))
             {
-                heldUpBy = "The window's thread is held up";
                 // Read off this thread, as it stands: the window's thread can't be asked.
-                for (int i = 0; i < Application.OpenForms.Count; i++)
-                {
-                    Form form = Application.OpenForms[i];
-                    heldUpBy += " | " + form.Name + " " + MessageText(form);
-                }
+                heldUpBy = "The window's thread is held up | " + string.Join(" | ", Forms().Select(form => form.Name + " " + MessageText(form)));
                 Assert.Fail(heldUpBy);
             }
             return control.EndInvoke(result);
