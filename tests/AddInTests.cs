@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using MeltaTor.BusinessObject.Manager.EncryptionDecryption;
@@ -8,6 +9,7 @@ using MeltaTor.BusinessObject.ViewModel.Auth.MainResponse;
 using MeltaTor.BusinessObject.ViewModel.Auth.Response;
 using MeltaTor.Common;
 using MeltaTor.Tests.Support;
+using OutlookStandIn;
 using Xunit;
 
 namespace MeltaTor.Tests
@@ -47,14 +49,36 @@ namespace MeltaTor.Tests
             Ui.Click(Ui.Ribbon("AddSyncHome"), "btnSetup");
             Ui.WaitForForm("SetupForm");
         }
-            [Fact]
-        public void TheRibbonXmlIsGivenForTheExplorerAndComposeWindowsOnly()
+        [Fact]
+        public void EachWindowShowsItsOwnTabsAndTheRibbonXmlIsGivenForTheExplorerAndComposeWindowsOnly()
         {
+            foreach (var (window, shown, hidden) in new[]
+            {
+                ("Microsoft.Outlook.Explorer", "Sync-Now", "Send Link"),
+                ("Microsoft.Outlook.Mail.Read", "Sync-Now", "Request Files"),
+                ("Microsoft.Outlook.Mail.Compose", "Send Link", "Sync-Now"),
+            })
+            {
+                string[] texts = Shown(window);
+                Assert.Contains(shown, texts);
+                Assert.DoesNotContain(hidden, texts);
+            }
             string explorer = Ui.Run(() => Ui.Host.LoadCustomUI("Microsoft.Outlook.Explorer"));
             Assert.Contains("onLoad=\"Ribbon_Load\"", explorer);
             Assert.Equal(explorer, Ui.Run(() => Ui.Host.LoadCustomUI("Microsoft.Outlook.Mail.Compose")));
             Assert.Equal(string.Empty, Ui.Run(() => Ui.Host.LoadCustomUI("Microsoft.Outlook.Mail.Read")));
         }
+
+        /// <summary>The texts a window's ribbon bar shows.</summary>
+        private static string[] Shown(string ribbonId) => Ui.Run(() =>
+        {
+            IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(child => All(child).Prepend(child));
+            using (var bar = new RibbonBar())
+            {
+                bar.LoadRibbons(Ui.Host, ribbonId);
+                return All(bar).Select(control => control.Text).ToArray();
+            }
+        });
 
         [Fact]
         public void ASavedSignInCountsUntilItExpiresAndAFailedOneSavesNothing()

@@ -99,9 +99,16 @@ namespace MeltaTor.Tests
             Ui.Press(form, "btnSearch");
             Ui.WaitFor(() => tree.Nodes.Count == 2 && tree.Nodes[0].Nodes.Count == 1, "the accounts again");
 
+            TreeNode folder2019 = Ui.Pick(tree, "Contoso", "Projects", "Archive", "2019");
+            Ui.Run(folder2019.Expand);
+            Ui.Check(tree, Child(folder2019, "report-2019.txt"));
             TreeNode projects = Ui.Pick(tree, "Contoso", "Projects");
             Search(form, "report");
-            Ui.Check(tree, Child(projects, "report-2019.txt"));
+            // Ticked in the tree and again as a hit, the file is unticked once and ticked again: it is linked once.
+            TreeNode hit = Child(projects, "report-2019.txt");
+            Ui.Check(tree, hit);
+            Ui.Check(tree, hit, ticked: false);
+            Ui.Check(tree, hit);
             Ui.Press(form, "btnOk", wait: false);
             // Erin's rights on the Alpha folder don't reach the archive.
             Assert.Contains("erin@contoso.example", Ui.Answer("No"));
@@ -215,6 +222,8 @@ namespace MeltaTor.Tests
             // An account with the accounting package feature isn't checked at all.
             InsertLink("Fabrikam", "Legal", "Contracts", "nda.txt");
             Ui.WaitFor(() => mail.HTMLBody.Contains("nda.txt"), "the third link");
+            // Each link comes after the one before it, where the caret was left.
+            Assert.Contains("spec.txt</span></a><html><body><a href='" + AlphaLink + "/notes.txt'", mail.HTMLBody);
             Assert.DoesNotContain(Ui.Forms(), f => f.GetType().Name == "MessageBoxForm");
         }
 

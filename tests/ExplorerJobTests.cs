@@ -166,6 +166,7 @@ namespace MeltaTor.Tests
             Ui.Run(() => Ui.Find<CheckBox>(form, "chkEdit").Checked = true);
             Ui.Press(form, "btnUploadInserLink", wait: false);
             Form edit = Ui.WaitForForm("ConfirmationFileUploader");
+            Assert.False(Ui.Run(() => edit.InvokeRequired), "The dialog belongs to the upload form's thread.");
             Ui.On(edit, () =>
             {
                 DataGridViewRow row = Ui.Find<DataGridView>(edit, "dataGridFiles").Rows[0];
@@ -214,6 +215,13 @@ namespace MeltaTor.Tests
             Ui.Press(form, "btnNewFolder");
             Ui.EditLabel(tree, Ui.Run(() => tree.SelectedNode.LastNode), "Gamma");
             Assert.Contains("Gamma", Service.Names("Contoso\\Projects"));
+            // A new folder beside files keeps its image and expand marker when its parent is loaded again.
+            TreeNode alpha = Ui.Pick(tree, "Contoso", "Projects", "Alpha");
+            Ui.Press(form, "btnNewFolder");
+            Ui.EditLabel(tree, Ui.Run(() => alpha.LastNode), "Survey 2025");
+            alpha = Ui.Pick(tree, "Contoso", "Projects", "Alpha");
+            Ui.Run(alpha.Expand);
+            Assert.Equal((3, 1), Ui.Run(() => (alpha.LastNode.ImageIndex, alpha.LastNode.Nodes.Count)));
 
             foreach (var (name, message) in new[] { ("", CommonResource.FolderNameReqMsg), ("a/b", CommonResource.FileFolderValidationMsg), ("Alpha", CommonResource.DuplicateFolderMsg) })
             {

@@ -298,18 +298,18 @@ namespace MeltaTor
                             {
 
                                 case AppConstant.FileNodeType:
-                                    e.Node.Nodes[i].ImageIndex = _iconListManager.AddFileIcon(selectedNodeChildList[i].name);
+                                    tn.ImageIndex = _iconListManager.AddFileIcon(selectedNodeChildList[i].name);
                                     break;
                                 case AppConstant.VaultNodeType:
                                     // Image indexes 1 to 3 assume the four images from
                                     // CommonImageFile are the first entries in treeViewImageList.
-                                    e.Node.Nodes[i].ImageIndex = 2;
+                                    tn.ImageIndex = 2;
                                     break;
                                 case AppConstant.FolderNodeType:
-                                    e.Node.Nodes[i].ImageIndex = 3;
+                                    tn.ImageIndex = 3;
                                     break;
                                 case AppConstant.ContainerNodeType:
-                                    e.Node.Nodes[i].ImageIndex = 1;
+                                    tn.ImageIndex = 1;
                                     break;
                                 default:
                                     break;
@@ -317,7 +317,7 @@ namespace MeltaTor
                             // Each loaded node gets a placeholder child named after itself so it
                             // shows an expand marker. Its first expand replaces the placeholder
                             // with server results.
-                            e.Node.Nodes[i].Nodes.Add(selectedNodeChildList[i].name);
+                            tn.Nodes.Add(selectedNodeChildList[i].name);
 
                         }
                     }
@@ -461,9 +461,12 @@ namespace MeltaTor
                     // link is inserted.
                     if (chkEdit.Checked)
                     {
-                        ConfirmationFileUploader form2 = new ConfirmationFileUploader(filesToUpload);
-                        form2.ShowDialog();
-                        this.confirmationFileUploaderList = form2.GetConfirmationFileUploaderModels();
+                        // The dialog runs on the form's own thread while this worker waits for its answer.
+                        this.Invoke(new MethodInvoker(() => {
+                            ConfirmationFileUploader form2 = new ConfirmationFileUploader(filesToUpload);
+                            form2.ShowDialog();
+                            this.confirmationFileUploaderList = form2.GetConfirmationFileUploaderModels();
+                        }));
                         if (this.confirmationFileUploaderList.Count > 0)
                         {
                             var totalCount = this.confirmationFileUploaderList.Count;

@@ -312,9 +312,9 @@ namespace MeltaTor
                 {
                     if (checkedNodeList.Count > 0)
                     {
-                        // Single throws when no entry or more than one entry has this NodeName
-                        // (the link_uri). This handler has no catch.
-                        checkedNodeList.Remove(checkedNodeList.Single(item => item.NodeName == clickedNode.Name));
+                        // A file ticked in the tree and again as a search hit has two entries with
+                        // this NodeName (the link_uri): unticking removes both.
+                        checkedNodeList.RemoveAll(item => item.NodeName == clickedNode.Name);
 
                     }
                 }

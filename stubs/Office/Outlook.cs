@@ -254,6 +254,8 @@ namespace Microsoft.Office.Interop.Outlook
             get => htmlBody;
             set
             {
+                // Word leaves the caret after what was put in before it: it keeps its distance from the end.
+                Caret = Math.Max(0, (value ?? string.Empty).Length - (htmlBody ?? string.Empty).Length + Caret);
                 htmlBody = value;
                 BodyChanged?.Invoke(this, EventArgs.Empty);
             }

@@ -23,6 +23,18 @@ namespace OutlookStandIn
         private readonly List<Action> visibilityUpdates = new List<Action>();
 
         /// <summary>
+        /// The built-in tabs of each window's ribbon. A tab of the add-in merges into the built-in tab its
+        /// Office id names, so it shows only in the windows that have that tab; a tab that names none
+        /// counts as TabAddIns, as in VSTO.
+        /// </summary>
+        private static readonly Dictionary<string, string[]> WindowTabs = new Dictionary<string, string[]>
+        {
+            ["Microsoft.Outlook.Explorer"] = new[] { "TabMail", "TabAddIns" },
+            ["Microsoft.Outlook.Mail.Read"] = new[] { "TabReadMessage", "TabAddIns" },
+            ["Microsoft.Outlook.Mail.Compose"] = new[] { "TabNewMailMessage", "TabAddIns" },
+        };
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="RibbonBar"/> class.
         /// </summary>
         public RibbonBar()
@@ -47,8 +59,9 @@ namespace OutlookStandIn
             {
                 return;
             }
-            CallAddIn(() => ShowRibbons(host.LoadRibbons(ribbonId)));
-            CallAddIn(() => ShowCustomUI(host.LoadCustomUI(ribbonId)));
+            string[] tabs = WindowTabs[ribbonId];
+            CallAddIn(() => ShowRibbons(host.LoadRibbons(ribbonId), tabs));
+            CallAddIn(() => ShowCustomUI(host.LoadCustomUI(ribbonId), tabs));
             UpdateVisibility();
         }
 
@@ -79,10 +92,10 @@ namespace OutlookStandIn
             lblStatus.Text = text;
         }
 
-        /// <summary>Adds a group box per group of the ribbons' tabs.</summary>
-        private void ShowRibbons(IEnumerable<RibbonBase> ribbons)
+        /// <summary>Adds a group box per group of the ribbons' tabs that the window has.</summary>
+        private void ShowRibbons(IEnumerable<RibbonBase> ribbons, string[] tabs)
         {
-            foreach (RibbonGroup group in ribbons.SelectMany(ribbon => ribbon.Tabs).SelectMany(tab => tab.Groups))
+            foreach (RibbonGroup group in ribbons.SelectMany(ribbon => ribbon.Tabs).Where(tab => tabs.Contains(TabOf(tab.ControlId.OfficeId))).SelectMany(tab => tab.Groups))
             {
                 var items = new FlowLayoutPanel { AutoSize = true, Location = new Point(3, 16), WrapContents = false };
                 items.Controls.AddRange(group.Items.Select(CreateControl).ToArray());
@@ -93,18 +106,23 @@ namespace OutlookStandIn
             }
         }
 
-        /// <summary>Adds a label per group of the ribbon XML.</summary>
-        private void ShowCustomUI(string customUI)
+        /// <summary>Adds a label per group of the ribbon XML's tabs that the window has.</summary>
+        private void ShowCustomUI(string customUI, string[] tabs)
         {
             if (string.IsNullOrEmpty(customUI))
             {
                 return;
             }
-            foreach (XElement group in XDocument.Parse(customUI).Descendants().Where(element => element.Name.LocalName == "group"))
+            foreach (XElement group in XDocument.Parse(customUI).Descendants()
+                .Where(element => element.Name.LocalName == "tab" && tabs.Contains(TabOf((string)element.Attribute("idMso"))))
+                .SelectMany(tab => tab.Elements()).Where(element => element.Name.LocalName == "group"))
             {
                 flpGroups.Controls.Add(new Label { AutoSize = true, Font = new Font(Font.FontFamily, 7F), Text = "Ribbon XML group: " + (string)group.Attribute("label") });
             }
         }
+
+        /// <summary>The built-in tab a tab with this Office id merges into.</summary>
+        private static string TabOf(string officeId) => string.IsNullOrEmpty(officeId) ? "TabAddIns" : officeId;
 
         /// <summary>
         /// Creates a button for a ribbon button; for a split button, a button for its own click and a

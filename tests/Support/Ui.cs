@@ -199,9 +199,9 @@ namespace MeltaTor.Tests.Support
             return node;
         }
 
-        /// <summary>Ticks a tree node's check box as a user does.</summary>
-        public static void Check(TreeView tree, TreeNode node) =>
-            Run(() => UserEvent(tree, "OnAfterCheck", new TreeViewEventArgs(node, TreeViewAction.ByMouse), () => node.Checked = true));
+        /// <summary>Ticks (or unticks) a tree node's check box as a user does.</summary>
+        public static void Check(TreeView tree, TreeNode node, bool ticked = true) =>
+            Run(() => UserEvent(tree, "OnAfterCheck", new TreeViewEventArgs(node, TreeViewAction.ByMouse), () => node.Checked = ticked));
 
         /// <summary>Types a label into the node's open label editor and ends the edit; with wait false when it shows a message.</summary>
         public static void EditLabel(TreeView tree, TreeNode node, string label, bool wait = true)
