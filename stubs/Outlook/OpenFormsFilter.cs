@@ -13,7 +13,7 @@ namespace OutlookStandIn
     /// Takes the stand-in's windows out of Application.OpenForms, through FormCollection's internal
     /// Remove, once their handle exists and each time Mono puts them back.
     /// </summary>
-    internal static class OpenFormsFilter
+    public static class OpenFormsFilter
     {
         private static readonly HashSet<Form> windows = new HashSet<Form>();
 
@@ -42,20 +42,25 @@ namespace OutlookStandIn
         /// </summary>
         public static void DropClosedForms()
         {
-            List<Form> closed;
-            try
-            {
-                closed = Application.OpenForms.Cast<Form>().Where(form => form.IsDisposed).ToList();
-            }
-            catch (InvalidOperationException)
-            {
-                // A form of another thread (the add-in's workers show some) opened or closed meanwhile:
-                // the next idle time tries again.
-                return;
-            }
-            foreach (Form form in closed)
+            foreach (Form form in OpenForms().Where(form => form.IsDisposed))
             {
                 remove.Invoke(Application.OpenForms, new object[] { form });
+            }
+        }
+
+        /// <summary>The forms in Application.OpenForms, read again while another thread changes the list.</summary>
+        public static List<Form> OpenForms()
+        {
+            while (true)
+            {
+                try
+                {
+                    return Application.OpenForms.Cast<Form>().ToList();
+                }
+                catch (InvalidOperationException)
+                {
+                    // A form of another thread (the add-in's workers show some) opened or closed meanwhile.
+                }
             }
         }
 

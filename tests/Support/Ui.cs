@@ -127,20 +127,7 @@ namespace MeltaTor.Tests.Support
         }
 
         /// <summary>The add-in's open windows (the stand-in's own windows aren't among them, as in Outlook).</summary>
-        public static List<Form> Forms()
-        {
-            while (true)
-            {
-                try
-                {
-                    return Application.OpenForms.Cast<Form>().ToList();
-                }
-                catch (InvalidOperationException)
-                {
-                    // A form of another thread opened or closed meanwhile.
-                }
-            }
-        }
+        public static List<Form> Forms() => OpenFormsFilter.OpenForms();
 
         public static Form WaitForForm(string name) => WaitFor(() => Forms().FirstOrDefault(form => form.Name == name && form.Visible), "the form " + name);
 
