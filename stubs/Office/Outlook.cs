@@ -203,9 +203,9 @@ namespace Microsoft.Office.Interop.Outlook
         public void InsertAfter(string Text)
         {
             string body = item.HTMLBody ?? string.Empty;
-            int caret = Math.Max(0, Math.Min(item.Caret, body.Length));
-            item.HTMLBody = body.Insert(caret, Text);
-            item.Caret = caret + Text.Length;
+            item.Caret = Math.Max(0, Math.Min(item.Caret, body.Length));
+            // Setting HTMLBody moves the caret past the text.
+            item.HTMLBody = body.Insert(item.Caret, Text);
         }
     }
 

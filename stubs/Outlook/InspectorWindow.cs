@@ -146,8 +146,8 @@ namespace OutlookStandIn
             if (txtBody.Text != mail.HTMLBody)
             {
                 ShowBody();
-                // Selection.InsertAfter moves Caret only after it has set HTMLBody, so the box's caret
-                // is placed once the add-in's call has returned.
+                // The add-in sets HTMLBody again after Selection.InsertAfter, so the box's caret is placed
+                // once its call has returned.
                 BeginInvoke(new MethodInvoker(ShowCaret));
             }
         }
