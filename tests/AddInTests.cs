@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MeltaTor.BusinessObject.Manager.EncryptionDecryption;
@@ -87,10 +88,16 @@ namespace MeltaTor.Tests
             Assert.Null(UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting"));
             Assert.False(AppManager.PinBasedValiadteUserSetting());
 
-            var reply = new PinBasedAuthenticationHandler { error = new BusinessObject.ViewModel.Error { success = true }, message = new PinMessage { token = "abc", expires = 600 } };
+            var reply = new PinBasedAuthenticationHandler { error = new BusinessObject.ViewModel.Error { success = true }, message = new PinMessage { token = "token-4711", expires = 600 } };
             Assert.True(AppManager.SaveUserSettings(reply, "123456", true, Service.Alice));
             var saved = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
-            Assert.Equal("abc", saved.delegateToken);
+            Assert.Equal("token-4711", saved.delegateToken);
+            // The settings file doesn't show the token; one saved before it was encrypted still reads.
+            string file = UserSettings.GetConfigFilePath("BelnoRen_Outlook", "Setting");
+            string text = File.ReadAllText(file);
+            Assert.DoesNotContain("token-4711", text);
+            File.WriteAllText(file, text.Replace("<Token>" + Cryptography.EncryptText("token-4711") + "</Token>", "<delegateToken>token-4711</delegateToken>"));
+            Assert.Equal("token-4711", ((DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting")).delegateToken);
             Assert.True(Convert.ToBoolean(Cryptography.DecryptText(saved.isTokenValid)));
             Assert.Equal("123456", Cryptography.DecryptText(saved.Pin));
             Assert.True(AppManager.PinBasedValiadteUserSetting());

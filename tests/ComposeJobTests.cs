@@ -142,6 +142,12 @@ namespace MeltaTor.Tests
         {
             Outlook.MailItem mail = Compose("bob@contoso.example");
             string file = LocalFile("minutes.txt", "Minutes");
+            // On a machine where nothing was saved for upload yet, the folder for it doesn't exist.
+            string saved = Path.Combine(BusinessObject.AppConstant.emailFileSavingLocation, "AttachmentFiles");
+            if (Directory.Exists(saved))
+            {
+                Directory.Delete(saved, true);
+            }
             Ui.Click(ComposeRibbon(), "btnUploadFiles");
             Ui.ChooseFile(file);
             Form form = Ui.WaitForForm("FilesUploadForm");

@@ -5,6 +5,7 @@ using MeltaTor.BusinessObject.ViewModel.Auth.MainResponse;
 using MeltaTor.Core.AccountClientVerify;
 using MeltaTor.Core.UploadVerification;
 using MeltaTor.Core.UserVerification;
+using MeltaTor.Services.Services.AccountServices;
 using MeltaTor.Tests.Support;
 using Newtonsoft.Json;
 using Xunit;
@@ -87,6 +88,30 @@ namespace MeltaTor.Tests
             Assert.Equal("Success", AccountClient.GrantFolderAccess(token, Service.Alice, carol, "Contoso", "Projects", "Contoso\\Projects\\Alpha", new UpdateAclModel { user_id = id, permissions = 1 }));
 
             Assert.Contains(AccountClient.GetEmailAccessStatus(token, Service.Alice, "Contoso\\Projects\\Alpha"), a => a.email == carol && a.permissions == 1);
+        }
+
+        [Fact]
+        public void EachAccountCallGivesAnEmptyReplyWhenTheServiceCantBeReached()
+        {
+            const string carol = "carol@partner.example";
+            Service.Stop();
+            foreach (string reply in new[]
+            {
+                ClientAccountServices.GetApiSelectedAccount(token, Service.Alice, "Contoso", 10),
+                ClientAccountServices.GetSearchStringDataApi(token, Service.Alice, "Contoso", "report"),
+                ClientAccountServices.GetApiStructuredUnStructuredAccount(token, Service.Alice, "Contoso"),
+                ClientAccountServices.GetEmailStatusApi(token, Service.Alice, "Contoso\\Projects\\Alpha"),
+                ClientAccountServices.GrantAcessApi(token, Service.Alice, carol, "Contoso"),
+                ClientAccountServices.CheckAccountUserGroupApi(token, Service.Alice, carol, "Contoso"),
+                ClientAccountServices.AddUserToAccountApi(token, Service.Alice, carol, "Contoso"),
+                ClientAccountServices.CheckVaultUserGroup(token, Service.Alice, carol, "Contoso", "Projects"),
+                ClientAccountServices.AddUserToVaultApi(token, Service.Alice, carol, "Contoso", "Projects"),
+                ClientAccountServices.GetUserIdForAccessGranting(token, Service.Alice, carol, "Contoso"),
+                ClientAccountServices.GrantFolderAccess(token, Service.Alice, carol, "Contoso", "Projects", "Contoso\\Projects\\Alpha", "{}"),
+            })
+            {
+                Assert.Equal(string.Empty, reply);
+            }
         }
 
         [Fact]

@@ -46,8 +46,18 @@ namespace MeltaTor.Tests
         public void SyncNowUploadsTheMailMarksItAndSavesTheRule(string option, string status)
         {
             Outlook.MailItem mail = Ui.Select(Inbox, "Project Alpha kickoff");
-            SyncNow(option, "Contoso", "Projects", "Alpha");
-            Assert.Equal(CommonResource.MailSyncDone, Ui.Answer("OK"));
+            // Outlook may run in a folder the user can't write to, such as its install folder.
+            string workingFolder = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory("/proc");
+            try
+            {
+                SyncNow(option, "Contoso", "Projects", "Alpha");
+                Assert.Equal(CommonResource.MailSyncDone, Ui.Answer("OK"));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(workingFolder);
+            }
 
             Assert.Contains("Project Alpha kickoff_3F2A9C41B7D84E0A9E6B1C5D7F203A11.msg", Service.Names("Contoso\\Projects\\Alpha"));
             Assert.Contains(status, mail.Categories);
@@ -76,6 +86,17 @@ namespace MeltaTor.Tests
             SyncNow("rdbSyncOne", "Contoso", "Projects", "Beta");
             Assert.Equal(CommonResource.MailSyncDone, Ui.Answer("OK"));
             Assert.Equal(new[] { "Lunch on Friday__A7C3F0E9B2D64A1C9F8E5B3D0A6C4E27 (1).msg", "Lunch on Friday__A7C3F0E9B2D64A1C9F8E5B3D0A6C4E27 (2).msg", "Lunch on Friday__A7C3F0E9B2D64A1C9F8E5B3D0A6C4E27.msg" }, Service.Names("Contoso\\Projects\\Beta"));
+
+            // An upload that fails with the remembered choice too is not sent again: the form stays open for another folder.
+            Ui.Click(Ui.Ribbon("AddSyncHome"), "SyncNow");
+            Form form = Ui.WaitForForm("AddSyncForm");
+            Ui.Pick(Ui.Find<TreeView>(form, "TreeFileExplorer"), "Contoso", "Projects", "Beta");
+            Assert.Equal("Success", Common.AppManager.DeleteFolder("Contoso\\Projects\\Beta"));
+            Ui.Press(form, "btnSyncNow");
+            Ui.WaitFor(() => Ui.Find<Button>(form, "btnSyncNow").Enabled, "the failed sync");
+            Ui.Pick(Ui.Find<TreeView>(form, "TreeFileExplorer"), "Contoso", "Projects", "Alpha");
+            Ui.Press(form, "btnSyncNow", wait: false);
+            Assert.Equal(CommonResource.MailSyncDone, Ui.Answer("OK"));
         }
 
         [Fact]
@@ -136,6 +157,10 @@ namespace MeltaTor.Tests
             Assert.Equal(CommonResource.UnsyncEmail, Ui.Answer("OK"));
             Assert.Equal(CommonResource.UnsyncEmail, Ui.Answer("OK"));
             Assert.Equal(new[] { "bob@contoso.example > Contoso\\Projects\\Alpha" }, Rules("SentboxSync"));
+            // A rule is removed from the settings folder whatever folder the log was opened in last.
+            UserSettings.GetLogFilePath("BelnoRen_Outlook");
+            UserSettings.RemoveFromXml("bob@contoso.example", "SentboxSync");
+            Assert.Empty(Rules("SentboxSync"));
             Ui.Select(Inbox, "Project Alpha kickoff");
             Ui.Click(Ui.Ribbon("AddSyncHome"), "btnUn_sync");
             Ui.Answer("OK");
@@ -244,12 +269,22 @@ namespace MeltaTor.Tests
         [Fact]
         public void UploadAttachmentsUploadsTheAttachmentsAndRefusesAMailWithout()
         {
-            RibbonBase readMail = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Read")).Single(ribbon => ribbon.Name == "AddSyncReadMail");
-            Ui.Select(Inbox, "RE: Budget");
+            // A mail window's buttons work on its own mail, whatever the main window has selected.
+            RibbonBase readMail = ReadWindow("RE: Budget");
+            Ui.Select(Inbox, "Budget");
             Ui.Click(readMail, "btnUploadAttachments");
             Assert.Equal(CommonResource.NullAttachmentMsg, Ui.Answer("OK"));
+            Ui.Click(readMail, "btnUploadEmail");
+            Form email = Ui.WaitForForm("FilesUploadForm");
+            Assert.Equal("Email Message: RE: Budget.msg", Ui.Run(() => Ui.Find<RichTextBox>(email, "textFileUploaded").Text));
+            Ui.Press(email, "btnCancel");
+            Ui.Click(readMail, "SyncNow");
+            Form sync = Ui.WaitForForm("AddSyncForm");
+            Assert.Equal("RE: Budget", Ui.Run(() => Ui.Find<Label>(sync, "lblSubject").Text));
+            Ui.Run(sync.Close);
 
-            Ui.Select(Inbox, "Budget");
+            readMail = ReadWindow("Budget");
+            Ui.Select(Inbox, "RE: Budget");
             Ui.Click(readMail, "btnUploadAttachments");
             Form form = Ui.WaitForForm("FilesUploadForm");
             Ui.Pick(Ui.Find<TreeView>(form, "TreeFileExplorerUploadFiles"), "Contoso", "Projects", "Beta");
@@ -263,6 +298,11 @@ namespace MeltaTor.Tests
         [Fact]
         public void SetupsExplorerButtonChoiceShowsOnTheRibbonsNextLoad()
         {
+            // The read-mail window follows its own setting, attachment upload by default.
+            RibbonBase readMail = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Read")).Single(ribbon => ribbon.Name == "AddSyncReadMail");
+            Assert.True(Ui.Control(readMail, "splitUploadAttachment").Visible);
+            Assert.False(Ui.Control(readMail, "splitUploadEmails").Visible);
+
             Ui.Click(Ui.Ribbon("AddSyncHome"), "btnSetup");
             Form setup = Ui.WaitForForm("SetupForm");
             Ui.Run(() => Ui.Find<RadioButton>(setup, "rbUploadAttachments").Checked = true);
@@ -270,9 +310,9 @@ namespace MeltaTor.Tests
             Ui.Answer("OK");
             Assert.Equal("Upload Attachments", ((ContentSettingModel)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(ContentSettingModel), "ContentSetting")).MailExplorerSetting);
 
-            RibbonBase readMail = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Read")).Single(ribbon => ribbon.Name == "AddSyncReadMail");
-            Assert.True(Ui.Control(readMail, "splitUploadAttachment").Visible);
-            Assert.False(Ui.Control(readMail, "splitUploadEmails").Visible);
+            RibbonBase explorer = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Explorer")).Single(ribbon => ribbon.Name == "AddSyncHome");
+            Assert.True(Ui.Control(explorer, "splitUploadAttachment").Visible);
+            Assert.False(Ui.Control(explorer, "splitUploadEmails").Visible);
         }
 
         [Fact]
@@ -282,6 +322,13 @@ namespace MeltaTor.Tests
             int logged = Ui.Log.ToString().Split(new[] { "Win32Exception" }, StringSplitOptions.None).Length;
             Ui.Click(Ui.Ribbon("AddSyncHome"), "btnHelp_Support");
             Ui.WaitFor(() => Ui.Log.ToString().Split(new[] { "Win32Exception" }, StringSplitOptions.None).Length > logged, "the logged failure");
+        }
+
+        /// <summary>Opens the mail in a read window, which becomes the active one, and gives its ribbon.</summary>
+        private static RibbonBase ReadWindow(string subject)
+        {
+            Outlook.Application.CurrentInspector = Inbox.Items.Cast<Outlook.MailItem>().First(item => item.Subject == subject).GetInspector;
+            return Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Read")).Single(ribbon => ribbon.Name == "AddSyncReadMail");
         }
 
         private static Form OpenUploadEmail(string subject)

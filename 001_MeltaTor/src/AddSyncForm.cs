@@ -213,7 +213,8 @@ namespace MeltaTor
             }
             finally
             {
-                this.btnSyncNow.Enabled = true;
+                // While the upload runs the button stays off; the completed handler turns it on.
+                this.btnSyncNow.Enabled = !bgw_syncNow.IsBusy;
             }
 
         }
@@ -224,7 +225,8 @@ namespace MeltaTor
             {
                 Outlook.Explorer explorer = Globals.ThisAddIn.Application.ActiveExplorer();
 
-                object item = explorer.Selection[1];
+                // A mail window hands in its own mail; from the main window the selected one is synced.
+                object item = SelectedMailItem ?? explorer.Selection[1];
                 string fromEmailAddress = string.Empty;
                 // Items that are not mail leave the labels unset, but the account list still
                 // loads.
@@ -292,11 +294,14 @@ namespace MeltaTor
                         }
                     }
                 }
-                Common.AppManager.HideLoaderOnActiveForm();
             }
             catch (Exception ex)
             {
                 LogMessage.LogError(ex);
+            }
+            finally
+            {
+                Common.AppManager.HideLoaderOnActiveForm();
             }
         }
 
@@ -558,11 +563,12 @@ namespace MeltaTor
 
         /// <summary>
         /// Runs after DoWork in every case, because DoWork catches its own exceptions. This means
-        /// the loader is always hidden.
+        /// the loader is always hidden and the button is on again for a form that stays open.
         /// </summary>
         private void Bgw_syncNow_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             Common.AppManager.HideLoaderOnActiveForm();
+            this.btnSyncNow.Enabled = true;
         }
 
         private void TreeFileExplorer_AfterSelect(object sender, TreeViewEventArgs e)

@@ -62,10 +62,10 @@ namespace MeltaTor
                 // uses what was actually saved. If the save failed this is null, and the catch
                 // reports it.
                 contentSetting = (ContentSettingModel)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(ContentSettingModel), "ContentSetting");
-                // Only one upload split button is shown at a time. The exact text "Upload Emails"
-                // shows the email upload button, and any other value shows the attachment upload
-                // button.
-                if (contentSetting.MailExplorerSetting == "Upload Emails")
+                // Only one upload split button is shown at a time. The read-mail window's setting
+                // decides: the exact text "Upload Emails" shows the email upload button, and any
+                // other value shows the attachment upload button.
+                if (contentSetting.ReadMailButtonSetting == "Upload Emails")
                 {
                     splitUploadEmails.Visible = true;
                     splitUploadAttachment.Visible = false;
@@ -93,8 +93,9 @@ namespace MeltaTor
             try
             {
                 // The form is built before the login check. CheckIfLogin decides whether to show
-                // it.
+                // it. It syncs the mail open in this window.
                 AddSyncForm objAddSyncForm = new AddSyncForm();
+                objAddSyncForm.SelectedMailItem = Globals.ThisAddIn.Application.ActiveInspector().CurrentItem as MsOutlook.MailItem;
                 AppManager.CheckIfLogin(objAddSyncForm);
             }
             catch (Exception ex) { LogMessage.LogError(ex); }
@@ -121,11 +122,9 @@ namespace MeltaTor
 
                 if (dtoUserDetails != null)
                 {
-                    MsOutlook.Explorer activeExplorer = Globals.ThisAddIn.Application.ActiveExplorer();
-                    // Selection is 1-based in Outlook. An empty selection throws here before the
-                    // null check below runs, and the catch then logs it.
-                    object objSelection = activeExplorer.Selection[1];
-                    if (activeExplorer != null && objSelection is MsOutlook.MailItem)
+                    // The mail open in this window, whatever the main window has selected.
+                    object objSelection = Globals.ThisAddIn.Application.ActiveInspector().CurrentItem;
+                    if (objSelection is MsOutlook.MailItem)
                     {
                         selectedMailItem = objSelection as MsOutlook.MailItem;
                         string currentFolder = (selectedMailItem.Parent as MsOutlook.Folder).Name;
@@ -201,9 +200,8 @@ namespace MeltaTor
         {
             try
             {
-                MsOutlook.Explorer activeExplorer = Globals.ThisAddIn.Application.ActiveExplorer();
-                object objSelection = activeExplorer.Selection[1];
-                if (activeExplorer != null && objSelection is MsOutlook.MailItem)
+                object objSelection = Globals.ThisAddIn.Application.ActiveInspector().CurrentItem;
+                if (objSelection is MsOutlook.MailItem)
                 {
                     selectedMailItem = objSelection as MsOutlook.MailItem;
                     // The false argument is passed the same way in the attachment handler. Its
@@ -227,9 +225,8 @@ namespace MeltaTor
         {
             try
             {
-                MsOutlook.Explorer activeExplorer = Globals.ThisAddIn.Application.ActiveExplorer();
-                object objSelection = activeExplorer.Selection[1];
-                if (activeExplorer != null && objSelection is MsOutlook.MailItem)
+                object objSelection = Globals.ThisAddIn.Application.ActiveInspector().CurrentItem;
+                if (objSelection is MsOutlook.MailItem)
                 {
                     selectedMailItem = objSelection as MsOutlook.MailItem;
                     var attachments = selectedMailItem.Attachments;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -426,12 +427,15 @@ namespace MeltaTor
                         }
                     }
                 }
-                AppManager.HideLoaderOnActiveForm();
             }
             catch (Exception ex)
             {
                 MessageNotification.MessageControl.ShowErrorMessageBox(ex.Message);
                 LogMessage.LogError(ex);
+            }
+            finally
+            {
+                AppManager.HideLoaderOnActiveForm();
             }
         }
         /// <summary>
@@ -448,6 +452,9 @@ namespace MeltaTor
                 bgWorkersThreads.Clear();
                 
                 bgWorkersThreads.Add(Thread.CurrentThread);
+                // Edited copies are written to attachmentPath and the completed handler empties it,
+                // so it must exist whether or not a mail was saved there.
+                Directory.CreateDirectory(attachmentPath);
                 // Per-run state is reset so a second run does not carry links or uploaded entries
                 // from the first.
                 emailFiles = string.Empty;
@@ -535,7 +542,7 @@ namespace MeltaTor
                                         // In edit mode the link text is the address itself,
                                         // followed by the name returned by UpdateDescription. The
                                         // other branch uses element 1 as the link text.
-                                        emailFiles += "<a href='" + getStatus[0] + "'><span style='color:blue'>" + getStatus[0] + "</span></a>  " + newFileName + "<br>";
+                                        emailFiles += "<a href='" + WebUtility.HtmlEncode(getStatus[0]) + "'><span style='color:blue'>" + WebUtility.HtmlEncode(getStatus[0]) + "</span></a>  " + WebUtility.HtmlEncode(newFileName) + "<br>";
                                         this.belnoRenUploadedFilesList.Add( new ConfirmationFileUploaderModel() {isUploaded=true,FileName = getStatus[1] });
                                     }
                                 }
@@ -577,7 +584,7 @@ namespace MeltaTor
                                 var getStatus = AppManager.FileUpload(param).Split(';');
                                 if (getStatus != null)
                                 {
-                                    emailFiles += "<a href='" + getStatus[0] + "'><span style='color:blue'>" + getStatus[1] + "</span></a><br>";
+                                    emailFiles += "<a href='" + WebUtility.HtmlEncode(getStatus[0]) + "'><span style='color:blue'>" + WebUtility.HtmlEncode(getStatus[1]) + "</span></a><br>";
                                     belnoRenUploadedFilesList.Add(new ConfirmationFileUploaderModel() {isUploaded=true, FileName = getStatus[1] });
                                 }
                             }
@@ -657,6 +664,8 @@ namespace MeltaTor
                     lblPercent.Text = string.Format("Progress: {0} %", 100);
                     lblFiles.Text = string.Format("File transfered: {0}", "Completed");
                 }));
+                // The completed state is painted before the pause, so it is seen before the form closes.
+                this.Refresh();
                 Thread.Sleep(2000);
             }
             else
@@ -797,7 +806,7 @@ namespace MeltaTor
                     messageBody = messageBody.Replace("{AddFiles}", emailFiles);
                     // folderList has an entry here because an upload only starts when
                     // BelnoRenPathToUpload is non-empty, which AfterSelect sets in the same step.
-                    messageBody = messageBody.Replace("{ParentFolder}", $"The file can also be found in the folder <a href='" + folderList[AppConstant.zeroAppconstant].NodeValue + "'><span style='color:blue'>" + folderList[AppConstant.zeroAppconstant].NodeName + "</span></a><br>");
+                    messageBody = messageBody.Replace("{ParentFolder}", $"The file can also be found in the folder <a href='" + WebUtility.HtmlEncode(folderList[AppConstant.zeroAppconstant].NodeValue) + "'><span style='color:blue'>" + WebUtility.HtmlEncode(folderList[AppConstant.zeroAppconstant].NodeName) + "</span></a><br>");
                 }
                 // Without content settings, the style and sharing-message placeholders stay in the
                 // body as literal text.

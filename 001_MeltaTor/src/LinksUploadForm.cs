@@ -11,6 +11,7 @@ using MeltaTor.IconHelpers;
 using MeltaTor.Notification;
 using MeltaTor.Services;
 using System;
+using System.Net;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -233,11 +234,14 @@ namespace MeltaTor
 
                     }
                 }
-                AppManager.HideLoaderOnActiveForm();
             }
             catch (Exception ex)
             {
                 LogMessage.LogError(ex);
+            }
+            finally
+            {
+                AppManager.HideLoaderOnActiveForm();
             }
 
         }
@@ -365,7 +369,7 @@ namespace MeltaTor
                     string html = null;
                     html += "<html><body>";
 
-                    html += "<a href='" + this.treeNodeValueModel.NodeName + "'><span style='color:blue'>" + this.treeNodeValueModel.NodeValue + "</span></a>";
+                    html += "<a href='" + WebUtility.HtmlEncode(this.treeNodeValueModel.NodeName) + "'><span style='color:blue'>" + WebUtility.HtmlEncode(this.treeNodeValueModel.NodeValue) + "</span></a>";
                     // Marks the cursor position through the Word editor so the HTML link lands
                     // where the user was typing. Every copy of this token in the body gets
                     // replaced.
@@ -488,11 +492,12 @@ namespace MeltaTor
 
                             if (treeFileExplorerLinkUpload.SelectedNode.Parent != null)
                             {
-                                foreach (TreeNode node in treeFileExplorerLinkUpload.SelectedNode.Parent.Nodes)
+                                // A copy is walked, since each sibling is taken out of the collection.
+                                foreach (TreeNode node in treeFileExplorerLinkUpload.SelectedNode.Parent.Nodes.Cast<TreeNode>().ToList())
                                 {
                                     if (node != null && node != treeFileExplorerLinkUpload.SelectedNode)
                                     {
-                                        treeFileExplorerLinkUpload.Nodes.Remove(node);
+                                        node.Remove();
                                     }
                                 }
                             }

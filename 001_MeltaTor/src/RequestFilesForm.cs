@@ -83,11 +83,14 @@ namespace MeltaTor
                         TreeFileExplorerRequestFiles.Nodes.Add(account.name).Nodes.Add(account.name);
                     }
                 }
-                AppManager.HideLoaderOnActiveForm();
             }
             catch (Exception ex)
             {
                 LogMessage.LogError(ex);
+            }
+            finally
+            {
+                AppManager.HideLoaderOnActiveForm();
             }
         }
 

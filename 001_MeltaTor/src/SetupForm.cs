@@ -9,8 +9,8 @@ using MeltaTor.BusinessObject.Model.EmailTemplate;
 namespace MeltaTor
 {
     /// <summary>
-    /// Edits the saved content setting: which upload button the ribbons show, the look of inserted
-    /// links and whether the BelnoRen tip is shown.
+    /// Edits the saved content setting: which upload button the Outlook ribbon shows, the look of
+    /// inserted links and whether the BelnoRen tip is shown.
     /// </summary>
     public partial class SetupForm : Form
     {
@@ -53,7 +53,7 @@ namespace MeltaTor
             try
             {
                 ContentSettingModel contentSetting = GetContentSetting();
-                // Any value but "Upload Emails" makes the ribbons show the attachment button.
+                // Any value but "Upload Emails" makes the Outlook ribbon show the attachment button.
                 rbUploadEmails.Checked = contentSetting.MailExplorerSetting == UploadEmails;
                 rbUploadAttachments.Checked = !rbUploadEmails.Checked;
                 txtBackgroundColor.Text = contentSetting.BackGroundColorCode;
@@ -141,7 +141,7 @@ namespace MeltaTor
                 contentSetting.Font = txtFont.Text;
                 contentSetting.IsBelnoRenChecked = chkHideBelnoRenTip.Checked;
                 UserSettings.SaveUserSettings("BelnoRen_Outlook", contentSetting, "ContentSetting");
-                MessageControl.ShowSucessMessageBox("Your settings were saved. The ribbons show the chosen upload button the next time they load.");
+                MessageControl.ShowSucessMessageBox("Your settings were saved. The Outlook ribbon shows the chosen upload button the next time it loads.");
                 Close();
             }
             catch (Exception ex)

@@ -6,6 +6,7 @@ using MeltaTor.BusinessObject.Model.RequestDTO;
 using MeltaTor.BusinessObject.Model.SendLinkModel;
 using MeltaTor.BusinessObject.ViewModel;
 using System;
+using System.Net;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -276,12 +277,15 @@ namespace MeltaTor
                         }
                     }
                 }
-                Common.AppManager.HideLoaderOnActiveForm();
             }
             catch (Exception ex)
             {
                 MessageControl.ShowErrorMessageBox(ex.Message);
 
+            }
+            finally
+            {
+                Common.AppManager.HideLoaderOnActiveForm();
             }
 
 
@@ -444,7 +448,7 @@ namespace MeltaTor
                     {
                         if (checkedNodeList[i].NodeType == "FileNodeType")
                         {
-                            checkedList = checkedList + "<a href='" + checkedNodeList[i].NodeName + "'><span style='color:blue'>" + checkedNodeList[i].NodeValue + "</span></a><br>";
+                            checkedList = checkedList + "<a href='" + WebUtility.HtmlEncode(checkedNodeList[i].NodeName) + "'><span style='color:blue'>" + WebUtility.HtmlEncode(checkedNodeList[i].NodeValue) + "</span></a><br>";
                         }
                     }
 
@@ -505,7 +509,7 @@ namespace MeltaTor
                         // parent without a link_uri produces no folder line.
                         if (!string.IsNullOrEmpty(parentNodeFolderDetails.ParentNodePath))
                         {
-                            emailContent = emailContent.Replace("{ParentFolder}", "The file can also be found in the folder <a href='" + parentNodeFolderDetails.ParentNodePath + "'><span style='color:blue'>" + parentNodeFolderDetails.ParentNode + "</span></a><br>");
+                            emailContent = emailContent.Replace("{ParentFolder}", "The file can also be found in the folder <a href='" + WebUtility.HtmlEncode(parentNodeFolderDetails.ParentNodePath) + "'><span style='color:blue'>" + WebUtility.HtmlEncode(parentNodeFolderDetails.ParentNode) + "</span></a><br>");
                         }
                         else
                         {
@@ -520,7 +524,7 @@ namespace MeltaTor
                 }
                 else
                 {
-                    emailContent = emailContent.Replace("{AddFiles}", "<a href='" + checkedNodeList[0].NodeName + "'><span style='color:blue'>" + checkedNodeList[0].NodeValue + "</span></a><br>");
+                    emailContent = emailContent.Replace("{AddFiles}", "<a href='" + WebUtility.HtmlEncode(checkedNodeList[0].NodeName) + "'><span style='color:blue'>" + WebUtility.HtmlEncode(checkedNodeList[0].NodeValue) + "</span></a><br>");
                     emailContent = emailContent.Replace("{ParentFolder}", string.Empty);
                 }
 
@@ -644,11 +648,12 @@ namespace MeltaTor
                             }
                             if (TreeFileExplorerUpload.SelectedNode.Parent != null)
                             {
-                                foreach (TreeNode tn in TreeFileExplorerUpload.SelectedNode.Parent.Nodes)
+                                // A copy is walked, since each sibling is taken out of the collection.
+                                foreach (TreeNode tn in TreeFileExplorerUpload.SelectedNode.Parent.Nodes.Cast<TreeNode>().ToList())
                                 {
                                     if (tn != null && tn != TreeFileExplorerUpload.SelectedNode)
                                     {
-                                        TreeFileExplorerUpload.Nodes.Remove(tn);
+                                        tn.Remove();
                                     }
                                 }
                             }

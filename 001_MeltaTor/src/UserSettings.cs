@@ -488,8 +488,8 @@ namespace MeltaTor
         /// <param name="userSettings">User settings.</param>
         private static void SaveSettings(string appName, object userSettings, string fileSourceName, int executionType = 0)
         {
-            // Relies on currentSettingsDirectory having been set by the caller. The remove methods
-            // do not set it themselves.
+            // Relies on currentSettingsDirectory having been set by the caller, as each public
+            // method here does.
             Directory.CreateDirectory(SettingsDirectoryFullPath);
 
             XmlSerializer xs = new XmlSerializer(userSettings.GetType());
@@ -703,8 +703,9 @@ namespace MeltaTor
 
         public static void RemoveFromXml(string emailToRemove, string fileSourceName)
         {
-            // The app name is fixed here, so this only reaches files saved under "BelnoRen_Outlook"
-            // in whatever directory was set last.
+            // The app name is fixed here, so this only reaches files saved under "BelnoRen_Outlook".
+            // The directory is reset first, which a prior log, PIN or tracker call may have redirected.
+            currentSettingsDirectory = AppSettingsDirectory;
             string fileName = GetConfigFilePath("BelnoRen_Outlook", fileSourceName);
             DTOMailSync dTOMailSync = null;
             if (File.Exists(fileName))
@@ -734,6 +735,7 @@ namespace MeltaTor
 
         public static void RemoveFromXmlbyConversationId(string conversationId, string fileSourceName)
         {
+            currentSettingsDirectory = AppSettingsDirectory;
             string fileName = GetConfigFilePath("BelnoRen_Outlook", fileSourceName);
             DTOMailSyncConversation dTOMailSync = null;
             if (File.Exists(fileName))

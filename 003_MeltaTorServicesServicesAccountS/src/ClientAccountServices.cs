@@ -13,7 +13,7 @@ namespace MeltaTor.Services.Services.AccountServices
     /// Static helpers for the vault REST service. Each call builds its own HttpClient, sends Basic
     /// credentials made from the caller's e-mail and delegation token, and returns the raw response
     /// body as text. The body is returned whatever the HTTP status, so callers must inspect it
-    /// themselves.
+    /// themselves; a request that throws is logged and gives an empty string.
     /// </summary>
     public class ClientAccountServices
     {
@@ -113,7 +113,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-           return responseData.Result;
+           return responseData?.Result ?? string.Empty;
         }
 
 
@@ -132,11 +132,11 @@ namespace MeltaTor.Services.Services.AccountServices
                     var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
                     client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
-                    // The search text goes into the query unencoded, so spaces and "&" in it are
-                    // sent exactly as typed.
+                    // The search text is encoded for the query, so spaces, "&" and "#" in it are
+                    // searched for as typed.
                     var path = "nodes/pth/{SelectedPath}?children=100&acl=false&eprop=false&search={searchString}&sort=name&direction=asc&page=0&per_page=50&vprop=false&sprop=false"
                         .Replace("{SelectedPath}", selectedNodePath)
-                        .Replace("{searchString}", searchString);
+                        .Replace("{searchString}", Uri.EscapeDataString(searchString));
                     using (var response = client.GetAsync(path))
                     {
                         responseData = response.Result.Content.ReadAsStringAsync();
@@ -148,7 +148,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-            return responseData.Result;
+            return responseData?.Result ?? string.Empty;
         }
 
 
@@ -180,7 +180,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-            return responseData.Result;
+            return responseData?.Result ?? string.Empty;
         }
 
         /// <summary>
@@ -212,7 +212,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-            return responseData.Result;
+            return responseData?.Result ?? string.Empty;
         }
 
 
@@ -249,7 +249,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-            return responseData.Result;
+            return responseData?.Result ?? string.Empty;
         }
 
 
@@ -282,7 +282,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-            return responseData.Result;
+            return responseData?.Result ?? string.Empty;
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-            return responseData.Result;
+            return responseData?.Result ?? string.Empty;
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-            return responseData.Result;
+            return responseData?.Result ?? string.Empty;
         }
 
 
@@ -381,7 +381,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-            return responseData.Result;
+            return responseData?.Result ?? string.Empty;
         }
 
         /// <summary>
@@ -413,7 +413,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-            return responseData.Result;
+            return responseData?.Result ?? string.Empty;
         }
 
         /// <summary>
@@ -432,10 +432,8 @@ namespace MeltaTor.Services.Services.AccountServices
                     var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
                     client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
-                    // Encoding.Default on .NET Framework is the machine's ANSI code page, not
-                    // UTF-8. Characters outside that code page are altered in the body that is
-                    // sent.
-                    using (StringContent json = new StringContent(jsonStringContent,Encoding.Default,"application/json"))
+                    // JSON is sent as UTF-8, so every character of the access list arrives as it is.
+                    using (StringContent json = new StringContent(jsonStringContent,Encoding.UTF8,"application/json"))
                     {
                         var path = "nodes/pth/{SelectedNode}?children=0&acl=false&eprop=false&sort=name&direction=asc&page=0&per_page=50&vprop=false&sprop=false"
                         .Replace("{SelectedNode}", folderName);
@@ -452,7 +450,7 @@ namespace MeltaTor.Services.Services.AccountServices
             {
                 LogMessage.LogError(ex);
             }
-            return responseData.Result;
+            return responseData?.Result ?? string.Empty;
         }
 
 

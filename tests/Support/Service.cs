@@ -35,6 +35,9 @@ namespace MeltaTor.Tests.Support
             server.Start(Address);
         }
 
+        /// <summary>Stops the vault stand-in, as a service that can't be reached.</summary>
+        public static void Stop() => server.Stop();
+
         /// <summary>The PIN the sign-in service's PIN page gives the user.</summary>
         public static string GetPin(string email)
         {

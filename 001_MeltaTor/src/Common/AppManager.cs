@@ -27,6 +27,7 @@ namespace MeltaTor.Common
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.IO;
+    using System.Linq;
     using System.Text;
     using System.Windows.Forms;
     using System.Xml.Serialization;
@@ -106,6 +107,7 @@ namespace MeltaTor.Common
                     notificationParameter.NotificationType = NotificationTypes.FileExistNotification;
                     var shownotification = new MeltaTor.Notification.ShowNotification(notificationParameter);
                     shownotification.ShowDialog();
+                    shownotification.Dispose();
                 }
             }
             catch (Exception ex)
@@ -251,13 +253,13 @@ namespace MeltaTor.Common
                         // with ';' and a trailing ';', so a saved entry only matches that exact
                         // recipient list in that order.
                         var fileReplaceStatus = notificationSetting.notificaionSettingFields.Find(p => (p.EmailId == userEmails) && (p.OutlookFolderName == outlookFolderName));
-                        if (fileReplaceStatus != null)
+                        // The stored replace status is tried once: an upload that already ran with
+                        // it and still failed is not sent again.
+                        if (fileReplaceStatus != null && Convert.ToInt32(((List<Object>)commonParameter.ParameterList)[0]) != fileReplaceStatus.FileReplaceStatus)
                         {
                             ((List<Object>)commonParameter.ParameterList)[0] = fileReplaceStatus.FileReplaceStatus;
                             // This call runs again with the stored replace status now written into
-                            // slot 0 of the same list. CheckNotificationSetting and FileUpload can
-                            // keep calling each other as long as a matching setting exists and the
-                            // upload keeps failing.
+                            // slot 0 of the same list.
                             FileUpload(commonParameter);
                         }
                         else
@@ -409,9 +411,10 @@ namespace MeltaTor.Common
         public static string GetEmailFileLocalPath(string fileDirectoryType, string fileName)
         {
             string localPath = string.Empty;
-            // This is a relative path, so it resolves against the process's current directory.
-            // fileDirectoryType must end in '\\' for the file name to be joined as a path segment.
-            string directoryPath = "BelnoRen\\SVWidgets\\EmailCapture\\Temp" + fileDirectoryType;
+            // The folder is under the user's temporary folder, which can be written to whatever the
+            // process's current directory is. fileDirectoryType must end in '\\' for the file name
+            // to be joined as a path segment.
+            string directoryPath = Path.Combine(Path.GetTempPath(), "BelnoRen\\SVWidgets\\EmailCapture\\Temp" + fileDirectoryType);
             if (!Directory.Exists(directoryPath))
             {
                 Directory.CreateDirectory(directoryPath);
@@ -592,11 +595,11 @@ namespace MeltaTor.Common
         public static void RemoveReadySyncStatus(MailItem mailItem)
         {
             // The property is added before it is cleared, so the indexer below finds it even on a
-            // mail that never had it. All categories are cleared as well, not only the sync
-            // marker.
+            // mail that never had it. Of the categories only the sync markers are removed; the
+            // user's own stay.
             mailItem.UserProperties.Add("BelnoRen", OlUserPropertyType.olText, false);
             mailItem.UserProperties["BelnoRen"].Value = null;
-            mailItem.Categories = null;
+            mailItem.Categories = string.Join(", ", (mailItem.Categories ?? string.Empty).Split(',').Select(category => category.Trim()).Where(category => category.Length > 0 && !Utility.SyncStatusCategories.Contains(category)));
             mailItem.Save();
         }
 
@@ -690,9 +693,9 @@ namespace MeltaTor.Common
                     for (int index = 0; index < emailAccessStatuses.Count; index++)
                     {
                         // A recipient counts as having access only when an ACE has the same
-                        // address, compared case-sensitively, and permissions at or above the
-                        // requested level.
-                        if (emailAccessListStatus.Exists(p => p.email == emailAccessStatuses[index].EmailAddress && p.permissions >= getAccessMethodParameters.permissionType))
+                        // address, in any letter case, and permissions at or above the requested
+                        // level.
+                        if (emailAccessListStatus.Exists(p => string.Equals(p.email, emailAccessStatuses[index].EmailAddress, StringComparison.OrdinalIgnoreCase) && p.permissions >= getAccessMethodParameters.permissionType))
                         {
                             emailAccessStatuses[index].IsAccess = true;
                         }
@@ -722,6 +725,7 @@ namespace MeltaTor.Common
                                     MeltaTor.AccessPermission.AccessPermissionForm accessPermission = new MeltaTor.AccessPermission.AccessPermissionForm(emailAccessStatuses[index].DisplayName, emailAccessStatuses[index].EmailAddress, getAccessMethodParameters.selectedNodeAccountName, getAccessMethodParameters.selectedNodeVault, belnorenFilePath, getAccessMethodParameters.selectedNodeFullPath, getAccessMethodParameters.permissionType);
                                     accessPermission.ShowDialog();
                                     accessPermission.BringToFront();
+                                    accessPermission.Dispose();
                                 }
                             }
                         }

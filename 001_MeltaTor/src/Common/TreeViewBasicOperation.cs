@@ -40,9 +40,15 @@ namespace MeltaTor.Common
 							if (success == "Success")
 							{
 								// Collapsing and then re-expanding the parent refreshes its
-								// children after the delete; a root node has no parent here.
-								nodeToDelete.Parent.Collapse();
-								nodeToDelete.Parent.Expand();
+								// children after the delete; a root node has no parent, so it is
+								// taken out of the tree.
+								if (nodeToDelete.Parent == null)
+									nodeToDelete.Remove();
+								else
+								{
+									nodeToDelete.Parent.Collapse();
+									nodeToDelete.Parent.Expand();
+								}
 							}
 							else
 							{
@@ -56,8 +62,13 @@ namespace MeltaTor.Common
 					var success = AppManager.DeleteFolder(nodeToDelete.FullPath);
 					if (success == "Success")
 					{
-						nodeToDelete.Parent.Collapse();
-						nodeToDelete.Parent.Expand();
+						if (nodeToDelete.Parent == null)
+							nodeToDelete.Remove();
+						else
+						{
+							nodeToDelete.Parent.Collapse();
+							nodeToDelete.Parent.Expand();
+						}
 					}
 					else
 					{
@@ -87,9 +98,10 @@ namespace MeltaTor.Common
 				// Label editing is turned off first, so every path out of this method leaves the
 				// tree read-only.
 				treeView.LabelEdit = false;
-				// This duplicate check compares case-sensitively against the existing child names,
-				// and it runs before the empty-name check.
-				if (selectedNode.Nodes.OfType<TreeNode>().Where(node => node.Text.Equals(e.Label)).FirstOrDefault() == null)
+				// This duplicate check compares case-sensitively against the names beside the new
+				// folder: the selected node's children, or a renamed node's siblings. It runs before
+				// the empty-name check.
+				if ((isRename ? selectedNode.Parent?.Nodes ?? treeView.Nodes : selectedNode.Nodes).OfType<TreeNode>().Where(node => node.Text.Equals(e.Label)).FirstOrDefault() == null)
 				{
 					string success = string.Empty;
 					if (string.IsNullOrWhiteSpace(e.Label))

@@ -82,9 +82,9 @@ namespace MeltaTor.Core.UploadVerification
                             }
                             else
                             {
-                                // Validation here uses the earlier JSON response, not the XML
-                                // upload failure.
-                                result = ResponseValidation.CreateFileResponseValidate(createFileHandler);
+                                // The upload's own error text, e.g. the name clash when another file
+                                // took the name since the first call.
+                                result = xmlHandler.Error.Text;
                             }
                         }
                         else

@@ -93,24 +93,19 @@ namespace MeltaTor.Core.UserVerification
 
                                                         if (DialogResult.Retry == AgainResult)
                                                         {
-                                                            // The result of this nested call is discarded, so
-                                                            // after a retry the delegation token request below
-                                                            // still runs with this call's client token, whatever
-                                                            // the retry returned.
-                                                            AuthorizeUser(svUserEmail);
+                                                            // A retry starts the sign-in again with a new nonce
+                                                            // and client token, and its result is this call's.
+                                                            return AuthorizeUser(svUserEmail);
                                                         }
                                                         else
                                                         {
                                                             return "AuthorizationCanceled";
                                                         }
-
-                                                        break;
                                                     case DialogResult.Cancel:
                                                         return "AuthorizationCanceled";
                                                 }
                                             }
-                                            // Reached both when consent already existed and after
-                                            // the user chose OK and then Retry.
+                                            // Reached when consent already existed.
                                             AuthenticationHandler getUserAccessTokenHandler = JsonConvert.DeserializeObject<AuthenticationHandler>(UserValidationService.GetDelegationToken(DeveloperClientId, getClientTokenHandler.message.token, svUserEmail));
                                             if (getUserAccessTokenHandler.error.success)
                                             {

@@ -13,7 +13,7 @@ namespace MeltaTor.BusinessObject.Manager
     public static class Utility
     {
         /// <summary>The categories that mark a synced mail, one per sync option.</summary>
-        private static readonly string[] SyncStatusCategories = { "Sync'd One", "Sync'd All", "Sync'd Conversation" };
+        public static readonly string[] SyncStatusCategories = { "Sync'd One", "Sync'd All", "Sync'd Conversation" };
 
         /// <summary>Above this many children a folder counts as large.</summary>
         private const long LargeFolderChildCount = 50;
