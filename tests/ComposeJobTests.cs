@@ -35,7 +35,7 @@ namespace MeltaTor.Tests
         }
 
         /// <summary>The new-mail ribbon of a compose window, as it loads with the window.</summary>
-        private static RibbonBase ComposeRibbon() => Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Compose")).Single(r => r.Name == "UploadFile");
+        private static RibbonBase ComposeRibbon() => Ui.LoadRibbon("Microsoft.Outlook.Mail.Compose", "UploadFile");
 
         private static Form Open(string button, string form)
         {

@@ -299,7 +299,7 @@ namespace MeltaTor.Tests
         public void SetupsExplorerButtonChoiceShowsOnTheRibbonsNextLoad()
         {
             // The read-mail window follows its own setting, attachment upload by default.
-            RibbonBase readMail = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Read")).Single(ribbon => ribbon.Name == "AddSyncReadMail");
+            RibbonBase readMail = Ui.LoadRibbon("Microsoft.Outlook.Mail.Read", "AddSyncReadMail");
             Assert.True(Ui.Control(readMail, "splitUploadAttachment").Visible);
             Assert.False(Ui.Control(readMail, "splitUploadEmails").Visible);
 
@@ -310,7 +310,7 @@ namespace MeltaTor.Tests
             Ui.Answer("OK");
             Assert.Equal("Upload Attachments", ((ContentSettingModel)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(ContentSettingModel), "ContentSetting")).MailExplorerSetting);
 
-            RibbonBase explorer = Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Explorer")).Single(ribbon => ribbon.Name == "AddSyncHome");
+            RibbonBase explorer = Ui.LoadRibbon("Microsoft.Outlook.Explorer", "AddSyncHome");
             Assert.True(Ui.Control(explorer, "splitUploadAttachment").Visible);
             Assert.False(Ui.Control(explorer, "splitUploadEmails").Visible);
         }
@@ -328,7 +328,7 @@ namespace MeltaTor.Tests
         private static RibbonBase ReadWindow(string subject)
         {
             Outlook.Application.CurrentInspector = Inbox.Items.Cast<Outlook.MailItem>().First(item => item.Subject == subject).GetInspector;
-            return Ui.Run(() => Ui.Host.LoadRibbons("Microsoft.Outlook.Mail.Read")).Single(ribbon => ribbon.Name == "AddSyncReadMail");
+            return Ui.LoadRibbon("Microsoft.Outlook.Mail.Read", "AddSyncReadMail");
         }
 
         private static Form OpenUploadEmail(string subject)

@@ -155,6 +155,9 @@ namespace MeltaTor.Tests.Support
         /// <summary>The add-in's designer ribbon of the given class, as the explorer has it.</summary>
         public static RibbonBase Ribbon(string className) => Host.Ribbons.Single(ribbon => ribbon.GetType().Name == className);
 
+        /// <summary>The add-in's designer ribbon of that name, as a window with the given ribbon ID loads it.</summary>
+        public static RibbonBase LoadRibbon(string ribbonId, string name) => Run(() => Host.LoadRibbons(ribbonId)).Single(ribbon => ribbon.Name == name);
+
         /// <summary>A ribbon control, found by name, also inside split buttons.</summary>
         public static RibbonControl Control(RibbonBase ribbon, string controlName) =>
             ribbon.Tabs.SelectMany(tab => tab.Groups).SelectMany(group => group.Items)
