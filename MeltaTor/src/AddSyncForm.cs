@@ -233,10 +233,10 @@ namespace MeltaTor
                 if (explorer != null && item is Outlook.MailItem)
                 {
                     this.selectedMailItem = item as Outlook.MailItem;
-                    var folderName = (selectedMailItem.Parent as Outlook.Folder);
+                    var parentFolder = selectedMailItem.Parent as Outlook.Folder;
                     // Folder names are compared literally. Inbox shows the sender, Sent Items
                     // shows the recipients, and any other folder leaves the address label empty.
-                    switch (folderName.Name)
+                    switch (parentFolder.Name)
                     {
                         case "Inbox":
                             fromEmailAddress = Common.AppManager.GetSenderEmailAddress(selectedMailItem);
@@ -271,26 +271,26 @@ namespace MeltaTor
             try
             {
                 Common.AppManager.ShowLoaderOnActiveForm();
-                DTOUserDeatail whatToSerialize = new DTOUserDeatail();
-                whatToSerialize = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
-                List<Child> AccountList = await AccountClient.GetAccountList(whatToSerialize.delegateToken, whatToSerialize.EmailId);
+                DTOUserDeatail userDetail = new DTOUserDeatail();
+                userDetail = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
+                List<Child> AccountList = await AccountClient.GetAccountList(userDetail.delegateToken, userDetail.EmailId);
                 if (AccountList != null)
                 {
                     CommonImageFile();
-                    // temp counts only the nodes actually added, so Nodes[temp] is always the node
+                    // rootIndex counts only the nodes actually added, so Nodes[rootIndex] is always the node
                     // just added. For accounts [A (developer), B], B lands at index 0 while i is
                     // 1.
-                    int temp = 0; 
+                    int rootIndex = 0;
                     for (int i = 0; i < AccountList.Count; i++)
                     {
-                        string SelectedNodeByAccountList = AccountList[i].name;
+                        string accountName = AccountList[i].name;
                         if (!AccountList[i].accountExProperties.developer_account)
                         {
-                            TreeFileExplorer.Nodes.Add(SelectedNodeByAccountList);
+                            TreeFileExplorer.Nodes.Add(accountName);
                             // A placeholder child with the account name makes the node expandable.
                             // BeforeExpand clears it and loads the real children.
-                            TreeFileExplorer.Nodes[temp].Nodes.Add(SelectedNodeByAccountList);
-                            temp++;
+                            TreeFileExplorer.Nodes[rootIndex].Nodes.Add(accountName);
+                            rootIndex++;
                         }
                     }
                 }
@@ -316,17 +316,17 @@ namespace MeltaTor
                 this.UseWaitCursor = true;
                 Cursor.Current = Cursors.WaitCursor;
                 
-                string SelectedNodeByAccountListPath = e.Node.FullPath;
+                string nodePath = e.Node.FullPath;
                 // Removes the placeholder child before the real children are loaded.
                 e.Node.Nodes.Clear();
 
-                DTOUserDeatail whatToSerialize = new DTOUserDeatail();
-                whatToSerialize = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
-                long NumberOfChild = Utility.GetChildrenCount(whatToSerialize.delegateToken, whatToSerialize.EmailId, SelectedNodeByAccountListPath, false);
+                DTOUserDeatail userDetail = new DTOUserDeatail();
+                userDetail = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
+                long NumberOfChild = Utility.GetChildrenCount(userDetail.delegateToken, userDetail.EmailId, nodePath, false);
                 // Root account nodes have no parent, so they expand even when the confirmation is
                 // declined. A declined nested node gets its placeholder back and stays collapsed,
                 // so it can be expanded again later.
-                if (!Utility.ExpandConfirmation(SelectedNodeByAccountListPath, NumberOfChild) && e.Node.Parent != null)
+                if (!Utility.ExpandConfirmation(nodePath, NumberOfChild) && e.Node.Parent != null)
                 {
                     e.Node.Nodes.Clear();
                     e.Node.Nodes.Add(e.Node.Text);
@@ -334,31 +334,31 @@ namespace MeltaTor
                     return;
                 }
 
-                CommonFIleConfirmation.PleaseWaitForm waitForm = new CommonFIleConfirmation.PleaseWaitForm(SelectedNodeByAccountListPath);
+                CommonFIleConfirmation.PleaseWaitForm waitForm = new CommonFIleConfirmation.PleaseWaitForm(nodePath);
                 // The wait form is shown only above 50 children, but it is closed in every case
                 // once the fetch returns.
                 if (NumberOfChild > 50)
                     waitForm.Show();
 
-                List<Child> NodeByAccountList = AccountClient.GetSelectedNodebyAccountList(whatToSerialize.delegateToken, whatToSerialize.EmailId, SelectedNodeByAccountListPath);
+                List<Child> children = AccountClient.GetSelectedNodebyAccountList(userDetail.delegateToken, userDetail.EmailId, nodePath);
                 waitForm.Close();
-                if (NodeByAccountList != null)
+                if (children != null)
                 {
-                    for (int i = 0; i < NodeByAccountList.Count; i++)
+                    for (int i = 0; i < children.Count; i++)
                     {
                         // File nodes are never added, so the tree offers only vaults, folders and
                         // containers as targets.
-                        if (NodeByAccountList[i].nodeType != "FileNodeType")
+                        if (children[i].nodeType != "FileNodeType")
                         {
                             TreeNode nodeTree = new TreeNode();
-                            nodeTree.Text = NodeByAccountList[i].name;
+                            nodeTree.Text = children[i].name;
 
                             // Name carries the node type, which AfterSelect matches against
                             // AppConstant.FolderNodeTypes to decide whether the node can be a
                             // target.
-                            nodeTree.Name = NodeByAccountList[i].nodeType;
+                            nodeTree.Name = children[i].nodeType;
                             e.Node.Nodes.Add(nodeTree);
-                            switch (NodeByAccountList[i].nodeType)
+                            switch (children[i].nodeType)
                             {
                                 case "VaultNodeType":
                                     // Image indices follow the order images are added in
@@ -377,7 +377,7 @@ namespace MeltaTor
 
                             // Each folder node also gets a placeholder child so it shows an expand
                             // arrow until it is first opened.
-                            nodeTree.Nodes.Add(NodeByAccountList[i].name);
+                            nodeTree.Nodes.Add(children[i].name);
 
                         }
                     }
@@ -408,9 +408,6 @@ namespace MeltaTor
         {
             try
             {
-                string ImagePath = System.IO.Path.Combine(
-    System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase), @"Images\image.png");
-
                 // Images are loaded from the application base directory. If any file is missing,
                 // the error is logged and the tree shows without images.
                 treeViewImageList.Images.Add(Image.FromFile(AppDomain.CurrentDomain.BaseDirectory + @"\Images\FolderLockImage.png"));
@@ -449,7 +446,7 @@ namespace MeltaTor
                     commonParameter.ParameterList.Add(rdbSyncOne.Checked);
                     commonParameter.ParameterList.Add(rdbSyncAll.Checked);
                     commonParameter.ParameterList.Add(rdbSyncConversation.Checked);
-                    var folderName = (selectedMailItem.Parent as Outlook.Folder);
+                    var parentFolder = selectedMailItem.Parent as Outlook.Folder;
 
                     string result = Common.AppManager.FileUpload(commonParameter);
                     // Only the exact result "Success" saves rules, shows the success message and
@@ -479,7 +476,7 @@ namespace MeltaTor
                             DTOMailSync syncMail = new DTOMailSync();
                             List<MailItemDetail> mailItem = new List<MailItemDetail>();
 
-                            switch (folderName.Name)
+                            switch (parentFolder.Name)
                             {
                                 case "Inbox":
                                     string emailFrom = Common.AppManager.GetSenderEmailAddress(selectedMailItem);

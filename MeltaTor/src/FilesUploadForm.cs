@@ -245,30 +245,30 @@ namespace MeltaTor
                 Cursor.Current = Cursors.WaitCursor;
                 // FullPath joins the node texts from the account root using the tree's path
                 // separator. The server calls take this path.
-                string tempFolderPath = e.Node.FullPath;
+                string nodePath = e.Node.FullPath;
                 var userdetail = new BusinessObject.Model.RequestDTO.DTOUserDeatail();
                 userdetail = (BusinessObject.Model.RequestDTO.DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(BusinessObject.Model.RequestDTO.DTOUserDeatail), "Setting");
                 // The child count is fetched first so ExpandConfirmation can ask before a large
                 // folder is loaded.
-                long fileLength = Utility.GetChildrenCount(userdetail.delegateToken, userdetail.EmailId, tempFolderPath);
+                long childrenCount = Utility.GetChildrenCount(userdetail.delegateToken, userdetail.EmailId, nodePath);
                 // A declined expand on a non-root node puts back one placeholder child so the node
                 // keeps its expand marker and can be tried again. Account roots (no Parent) always
                 // expand.
-                if (!Utility.ExpandConfirmation(tempFolderPath, fileLength) && e.Node.Parent != null)
+                if (!Utility.ExpandConfirmation(nodePath, childrenCount) && e.Node.Parent != null)
                 {
                     e.Node.Nodes.Clear();
                     e.Node.Nodes.Add(e.Node.Text);
                     e.Cancel = true;
                     return;
                 }
-                PleaseWaitForm pleaseWaitForm = new PleaseWaitForm(tempFolderPath);
+                PleaseWaitForm pleaseWaitForm = new PleaseWaitForm(nodePath);
                 // The wait form is shown only above 50 children, but it is always closed after the
                 // fetch.
-                if (fileLength > 50)
+                if (childrenCount > 50)
                 {
                     pleaseWaitForm.Show();
                 }
-                var selectedNodeChildList = AccountClient.GetSelectedNodebyAccountList(userdetail.delegateToken, userdetail.EmailId, tempFolderPath);
+                var selectedNodeChildList = AccountClient.GetSelectedNodebyAccountList(userdetail.delegateToken, userdetail.EmailId, nodePath);
                 pleaseWaitForm.Close();
                 // Removes the placeholder child before adding the real children. A node whose
                 // first child is "New Folder" keeps its children, so the node btnNewFolder_Click
@@ -470,9 +470,9 @@ namespace MeltaTor
                     {
                         // The dialog runs on the form's own thread while this worker waits for its answer.
                         this.Invoke(new MethodInvoker(() => {
-                            ConfirmationFileUploader form2 = new ConfirmationFileUploader(filesToUpload);
-                            form2.ShowDialog();
-                            this.confirmationFileUploaderList = form2.GetConfirmationFileUploaderModels();
+                            ConfirmationFileUploader confirmationForm = new ConfirmationFileUploader(filesToUpload);
+                            confirmationForm.ShowDialog();
+                            this.confirmationFileUploaderList = confirmationForm.GetConfirmationFileUploaderModels();
                         }));
                         if (this.confirmationFileUploaderList.Count > 0)
                         {
@@ -508,7 +508,7 @@ namespace MeltaTor
                                     // Progress is reported before each file is sent, so it stays
                                     // below 100. With 4 files it reads 0, 25, 50, 75, and the
                                     // completed handler sets 100.
-                                    var progress = ((i) * 100) / totalCount;
+                                    var progress = (i * 100) / totalCount;
                                     worker.ReportProgress(progress, UploadFileName);
                                     var filePath = attachmentLocalFilePath.Replace($"{attachmentPath}{UploadFileName}", this.confirmationFileUploaderList[i].FilePath);
                                     var par = new BusinessObject.Model.ExecutionDependency.CommonParameter();
@@ -569,7 +569,7 @@ namespace MeltaTor
                             else
                             {
                                 // Integer division: with 3 files this gives 0, 33, 66.
-                                var progress = ((i + AppConstant.zeroAppconstant) * 100) / filesToUpload.Count;
+                                var progress = (i * 100) / filesToUpload.Count;
                                 var UploadFileName = Path.GetFileName(filesToUpload[i]);
                                 worker.ReportProgress(progress, UploadFileName);
                                 var param = new BusinessObject.Model.ExecutionDependency.CommonParameter();
@@ -645,7 +645,7 @@ namespace MeltaTor
                             MessageNotification.MessageControl.ShowSucessMessageBox(this.filesToUpload.Count + $" {CommonResource.FilesWereUploadedSuccessfullyMsg}");
                             // Deletes every file directly in emailFileSavingLocation. Files in
                             // subfolders, including AttachmentFiles, are not touched by this loop.
-                            if (Directory.Exists(Path.Combine(AppConstant.emailFileSavingLocation)))
+                            if (Directory.Exists(AppConstant.emailFileSavingLocation))
                             {
                                 var Files = Directory.GetFiles(AppConstant.emailFileSavingLocation);
                                 foreach (var file in Files)
@@ -706,12 +706,12 @@ namespace MeltaTor
                 {
                     BusinessObject.Model.AccessModel.GetAccessMethodParameters AccessMethodParam = new BusinessObject.Model.AccessModel.GetAccessMethodParameters();
                     TreeNode selectedNode = TreeFileExplorerUploadFiles.SelectedNode;
-                    List<TreeNode> tnc = MeltaTor.Common.TreeViewExtensions.AncestorsAndSelf(selectedNode);
+                    List<TreeNode> ancestors = MeltaTor.Common.TreeViewExtensions.AncestorsAndSelf(selectedNode);
                     // The node with no parent is the account root added by ShowAccountList.
-                    var rootNode = tnc.Where(p => p.Parent == null).FirstOrDefault();
+                    var rootNode = ancestors.Where(p => p.Parent == null).FirstOrDefault();
                     AccessMethodParam.NodeType = "FolderNodeType";
                     AccessMethodParam.selectedNodeAccountName = rootNode.Text;
-                    AccessMethodParam.selectedNodeVault = tnc.Where(p => p.Name == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
+                    AccessMethodParam.selectedNodeVault = ancestors.Where(p => p.Name == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
                     AccessMethodParam.selectedNodeFullPath = selectedNode.FullPath;
                     var userDetail = (BusinessObject.Model.RequestDTO.DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(BusinessObject.Model.RequestDTO.DTOUserDeatail), "Setting");
                     var accountDetail = AccountClient.GetSelectedNodebyAccountListForStructuredUnstructured(userDetail.delegateToken, userDetail.EmailId, AccessMethodParam.selectedNodeAccountName);

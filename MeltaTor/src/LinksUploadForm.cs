@@ -74,12 +74,11 @@ namespace MeltaTor
                 // Removes the placeholder child that only made the node expandable, along with any
                 // children loaded earlier. Each expansion reloads the branch from the server.
                 e.Node.Nodes.Clear();
-                var level = e.Node.Level;
-                DTOUserDeatail dt = new DTOUserDeatail();
+                DTOUserDeatail userDetail = new DTOUserDeatail();
                 // Settings are read on every expansion. If the result is null, the exception is
                 // caught and logged, and the node expands empty.
-                dt = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
-                long childrenCount = Utility.GetChildrenCount(dt.delegateToken, dt.EmailId, nodePath, true);
+                userDetail = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
+                long childrenCount = Utility.GetChildrenCount(userDetail.delegateToken, userDetail.EmailId, nodePath, true);
                 bool expandNode = Utility.ExpandConfirmation(nodePath, childrenCount);
                 if (!expandNode)
                 {
@@ -96,25 +95,24 @@ namespace MeltaTor
                     }
                 }
 
-                PleaseWaitForm childNoticeReceivedDialog = new PleaseWaitForm(nodePath);
+                PleaseWaitForm pleaseWaitForm = new PleaseWaitForm(nodePath);
                 // The wait notice appears only for branches with more than 50 children. Close
                 // below is harmless when it was never shown.
                 if (childrenCount > 50)
                 {
-                    childNoticeReceivedDialog.Show();
+                    pleaseWaitForm.Show();
                 }
 
-                var getSelectedNodeByAccountList = Core.AccountClientVerify.AccountClient.GetSelectedNodebyAccountList(dt.delegateToken, dt.EmailId, nodePath);
-                childNoticeReceivedDialog.Close();
-                ImageList imageList = new ImageList();
-                if (getSelectedNodeByAccountList != null)
+                var children = Core.AccountClientVerify.AccountClient.GetSelectedNodebyAccountList(userDetail.delegateToken, userDetail.EmailId, nodePath);
+                pleaseWaitForm.Close();
+                if (children != null)
                 {
-                    for (int i = 0; i < getSelectedNodeByAccountList.Count; i++)
+                    for (int i = 0; i < children.Count; i++)
                     {
                         System.Windows.Forms.TreeNode myNode = new System.Windows.Forms.TreeNode();
-                        myNode.Text = getSelectedNodeByAccountList[i].name;
-                        myNode.Name = getSelectedNodeByAccountList[i].link_uri;
-                        myNode.Tag = getSelectedNodeByAccountList[i].nodeType;
+                        myNode.Text = children[i].name;
+                        myNode.Name = children[i].link_uri;
+                        myNode.Tag = children[i].nodeType;
                         e.Node.Nodes.Add(myNode);
 
                         // The fixed indexes assume the four images from CommonImageFile sit in
@@ -123,7 +121,7 @@ namespace MeltaTor
                         switch (myNode.Tag)
                         {
                             case "FileNodeType":
-                                e.Node.Nodes[i].ImageIndex = _iconListManager.AddFileIcon(getSelectedNodeByAccountList[i].name);
+                                e.Node.Nodes[i].ImageIndex = _iconListManager.AddFileIcon(children[i].name);
                                 break;
                             case "VaultNodeType":
                                 e.Node.Nodes[i].ImageIndex = 2;
@@ -138,9 +136,9 @@ namespace MeltaTor
 
                         // Every non-file node gets a placeholder child so the tree shows an expand
                         // glyph and raises BeforeExpand on demand.
-                        if (getSelectedNodeByAccountList[i].nodeType != "FileNodeType")
+                        if (children[i].nodeType != "FileNodeType")
                         {
-                            e.Node.Nodes[i].Nodes.Add(getSelectedNodeByAccountList[i].name);
+                            e.Node.Nodes[i].Nodes.Add(children[i].name);
                         }
                     }
                 }
@@ -175,8 +173,6 @@ namespace MeltaTor
         {
             try
             {
-                string imagePath = AppDomain.CurrentDomain.BaseDirectory;
-
                 // Invoke runs the delegate on the thread that owns the form and blocks until it
                 // finishes.
                 this.Invoke(new Action(() =>
@@ -202,28 +198,28 @@ namespace MeltaTor
             try
             {
                 AppManager.ShowLoaderOnActiveForm();
-                DTOUserDeatail dt = new DTOUserDeatail();
-                dt = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
-                var ob = await Core.AccountClientVerify.AccountClient.GetAccountList(dt.delegateToken, dt.EmailId);
+                DTOUserDeatail userDetail = new DTOUserDeatail();
+                userDetail = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
+                var accountList = await Core.AccountClientVerify.AccountClient.GetAccountList(userDetail.delegateToken, userDetail.EmailId);
 
-                if (ob != null)
+                if (accountList != null)
                 {
                     CommonImageFile();
                     // Separate root index, because developer accounts are skipped. c is always the
                     // index of the root node just added.
                     int c = 0;
-                    for (int i = 0; i < ob.Count; i++)
+                    for (int i = 0; i < accountList.Count; i++)
                     {
-                        var TextNodeNnName = ob[i].name;
-                        if (!ob[i].accountExProperties.developer_account)
+                        var accountName = accountList[i].name;
+                        if (!accountList[i].accountExProperties.developer_account)
                         {
                             // Invoke is synchronous, so c and i are read before the loop changes
                             // them.
                             this.Invoke(new Action(() => {
 
-                                treeFileExplorerLinkUpload.Nodes.Add(TextNodeNnName);
+                                treeFileExplorerLinkUpload.Nodes.Add(accountName);
                                 // Placeholder child so the account shows an expand glyph.
-                                treeFileExplorerLinkUpload.Nodes[c].Nodes.Add(ob[i].name);
+                                treeFileExplorerLinkUpload.Nodes[c].Nodes.Add(accountList[i].name);
 
 
                             }));
@@ -282,8 +278,8 @@ namespace MeltaTor
                     else
                     {
                         // Give a path
-                        TreeNode selectedNodeValueModel = this.treeNodeValueModel.SelectedTreeNode;
-                        List<TreeNode> selectedNodeAncestors = selectedNodeValueModel.AncestorsAndSelf();
+                        TreeNode selectedNode = this.treeNodeValueModel.SelectedTreeNode;
+                        List<TreeNode> selectedNodeAncestors = selectedNode.AncestorsAndSelf();
                         // The root ancestor is the account node.
                         TreeNode accountTreeNode = selectedNodeAncestors.Where(p => p.Parent == null).FirstOrDefault();
 
@@ -292,8 +288,8 @@ namespace MeltaTor
                         selectedNodeData.selectedNodeVault = selectedNodeAncestors.Where(p => (string)p.Tag == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
                         // FullPath is joined with the tree's PathSeparator, which stays at the
                         // default backslash because the designer does not set it.
-                        selectedNodeData.selectedNodeFullPath = selectedNodeValueModel.FullPath;
-                        selectedNodeData.selectedNodeParentFolder = selectedNodeValueModel.Parent.FullPath;
+                        selectedNodeData.selectedNodeFullPath = selectedNode.FullPath;
+                        selectedNodeData.selectedNodeParentFolder = selectedNode.Parent.FullPath;
 
                     }
                 }
@@ -312,23 +308,23 @@ namespace MeltaTor
                     else
                     {
                         // Give a path
-                        TreeNode selectedNodeValueModel = this.treeNodeValueModel.SelectedTreeNode;
-                        List<TreeNode> selectedNodeAncestors = selectedNodeValueModel.AncestorsAndSelf();
+                        TreeNode selectedNode = this.treeNodeValueModel.SelectedTreeNode;
+                        List<TreeNode> selectedNodeAncestors = selectedNode.AncestorsAndSelf();
                         TreeNode accountTreeNode = selectedNodeAncestors.Where(p => p.Parent == null).FirstOrDefault();
 
                         selectedNodeData.NodeType  = "FolderNodeType";
                         selectedNodeData.selectedNodeAccountName = accountTreeNode.Text;
                         selectedNodeData.selectedNodeVault = selectedNodeAncestors.Where(p => (string)p.Tag == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
-                        selectedNodeData.selectedNodeFullPath = selectedNodeValueModel.FullPath;
+                        selectedNodeData.selectedNodeFullPath = selectedNode.FullPath;
                     }
 
 
                 }
 
-                DTOUserDeatail dt = new DTOUserDeatail();
-                dt = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
+                DTOUserDeatail userDetail = new DTOUserDeatail();
+                userDetail = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
 
-                var accountDetail = Core.AccountClientVerify.AccountClient.GetSelectedNodebyAccountListForStructuredUnstructured(dt.delegateToken, dt.EmailId, selectedNodeData.selectedNodeAccountName);
+                var accountDetail = Core.AccountClientVerify.AccountClient.GetSelectedNodebyAccountListForStructuredUnstructured(userDetail.delegateToken, userDetail.EmailId, selectedNodeData.selectedNodeAccountName);
 
                 if (accountDetail != null)
                 {
@@ -341,8 +337,8 @@ namespace MeltaTor
                         {
                             selectedNodeData.permissionType = 1;
                             selectedNodeData.mailToAddLink  = mailToAddLink;
-                            selectedNodeData.delegationToken = dt.delegateToken;
-                            selectedNodeData.userEmail = dt.EmailId;
+                            selectedNodeData.delegationToken = userDetail.delegateToken;
+                            selectedNodeData.userEmail = userDetail.EmailId;
                             AppManager.GetAccessStatus(selectedNodeData);
                         }
                     }
@@ -366,8 +362,7 @@ namespace MeltaTor
                 {
                     GetAccessStatus();
 
-                    string html = null;
-                    html += "<html><body>";
+                    string html = "<html><body>";
 
                     html += "<a href='" + WebUtility.HtmlEncode(this.treeNodeValueModel.NodeName) + "'><span style='color:blue'>" + WebUtility.HtmlEncode(this.treeNodeValueModel.NodeValue) + "</span></a>";
                     // Marks the cursor position through the Word editor so the HTML link lands

@@ -12,7 +12,6 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using outLook = Microsoft.Office.Interop.Outlook;
@@ -123,7 +122,6 @@ namespace MeltaTor
                 // Each expand clears the placeholder or the earlier children and fetches them
                 // again from the server.
                 e.Node.Nodes.Clear();
-                var openedNodeLevel = e.Node.Level;
                 var userDetails = new DTOUserDeatail();
                 userDetails = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting");
                 var countOfNode = Utility.GetChildrenCount(userDetails.delegateToken, userDetails.EmailId, nodeFullPath, true);
@@ -221,9 +219,6 @@ namespace MeltaTor
         {
             try
             {
-                var foldobjPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase), "Images\\image.png");
-
-                var foldobj1 = AppDomain.CurrentDomain.BaseDirectory;
                 this.Invoke(new Action(() =>
                 {
                     // Images must be added in this order, because BeforeExpand refers to them by
@@ -339,12 +334,11 @@ namespace MeltaTor
         }
 
         /// <summary>
-        /// The while body returns on its first pass, so this works as a recursive if that walks up
-        /// to the root node.
+        /// Walks up to the root node.
         /// </summary>
         private TreeNode FindTopMostParent(TreeNode node)
         {
-            while (node.Parent != null)
+            if (node.Parent != null)
             {
                 return FindTopMostParent(node.Parent);
             }
@@ -381,9 +375,9 @@ namespace MeltaTor
                         // is the account, and the first ancestor tagged VaultNodeType is the
                         // vault.
                         var ListOfNode = TreeViewExtensions.AncestorsAndSelf(fileInfo);
-                        var fileAffectedAccoubt = ListOfNode.Where(p => p.Parent == null).FirstOrDefault();
+                        var accountNode = ListOfNode.Where(p => p.Parent == null).FirstOrDefault();
                         getAccessMethodParameters.NodeType = "FileNodeType";
-                        getAccessMethodParameters.selectedNodeAccountName = fileAffectedAccoubt.Text;
+                        getAccessMethodParameters.selectedNodeAccountName = accountNode.Text;
                         getAccessMethodParameters.selectedNodeVault = ListOfNode.Where(p => (string)p.Tag == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
                         getAccessMethodParameters.selectedNodeFullPath = fileInfo.FullPath;
                         // FullPath uses the TreeView PathSeparator, not the '/' used in the
@@ -406,9 +400,9 @@ namespace MeltaTor
                     {
                         var selectedNodeInfo = checkedNodeList.Where(p => p.NodeType != "FileNodeType").Select(p => p.SelectedTreeNode).FirstOrDefault();
                         var ListOfNode = TreeViewExtensions.AncestorsAndSelf(selectedNodeInfo);
-                        var fileAffectedAccoubt = ListOfNode.Where(p => p.Parent == null).FirstOrDefault();
+                        var accountNode = ListOfNode.Where(p => p.Parent == null).FirstOrDefault();
                         getAccessMethodParameters.NodeType = "FolderNodeType";
-                        getAccessMethodParameters.selectedNodeAccountName = fileAffectedAccoubt.Text;
+                        getAccessMethodParameters.selectedNodeAccountName = accountNode.Text;
                         getAccessMethodParameters.selectedNodeVault = ListOfNode.Where(p => (string)p.Tag == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
                         getAccessMethodParameters.selectedNodeFullPath = selectedNodeInfo.FullPath;
                     }
@@ -566,14 +560,14 @@ namespace MeltaTor
         /// <summary>
         /// Only Text and image indexes are copied. Name, Tag, ToolTipText and check state are not.
         /// </summary>
-        public void CopyTreeNodes(System.Windows.Forms.TreeView treeview1, System.Windows.Forms.TreeView treeview2)
+        public void CopyTreeNodes(System.Windows.Forms.TreeView source, System.Windows.Forms.TreeView target)
         {
             TreeNode newNode;
-            foreach (TreeNode oNode in treeview1.Nodes)
+            foreach (TreeNode oNode in source.Nodes)
             {
                 newNode = new TreeNode(oNode.Text, oNode.ImageIndex, oNode.SelectedImageIndex);
                 CopyChildren(newNode, oNode);
-                treeview2.Nodes.Add(newNode);
+                target.Nodes.Add(newNode);
             }
         }
 
