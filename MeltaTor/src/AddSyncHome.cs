@@ -55,12 +55,10 @@ namespace MeltaTor
                 userSettings = UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(DTOUserDeatail), "Setting") as DTOUserDeatail;
                 if (userSettings != null)
                 {
-                    string activeExplorerFolder = string.Empty;
                     Explorer activeExplorer = Globals.ThisAddIn.Application.ActiveExplorer();
                     // Selection is 1-based, and this index is read before the null check on the
                     // explorer below, so an empty selection throws and is only logged.
                     object selectedItem = activeExplorer.Selection[1];
-                    string currentUser = string.Empty;
                     if (activeExplorer != null && selectedItem is MailItem)
                     {
                         this.selectedMailItem = selectedItem as MailItem;
@@ -166,9 +164,6 @@ namespace MeltaTor
                 if (activeExplorer != null && selectedItem is MailItem)
                 {
                     this.selectedMailItem = selectedItem as MailItem;
-                    
-                    MailItem mail = this.selectedMailItem as MailItem;
-                    Attachments attachments = mail.Attachments;
 
                     // An email with no attachments shows an error and never reaches the login
                     // check or the upload form.

@@ -47,7 +47,7 @@ namespace MeltaTor
                 // Seeds defaults on first run so the read below always finds a stored model.
                 if (contentSetting == null)
                 {
-                    ContentSettingModel obj = new ContentSettingModel
+                    ContentSettingModel defaultSetting = new ContentSettingModel
                     {
                         BackGroundColorCode = "#FDFBD9",
                         FontColor = "Black",
@@ -56,7 +56,7 @@ namespace MeltaTor
                         MailExplorerSetting = "Upload Emails",
                         ReadMailButtonSetting = "Upload Attachments"
                     };
-                    UserSettings.SaveUserSettings("BelnoRen_Outlook", obj, "ContentSetting");
+                    UserSettings.SaveUserSettings("BelnoRen_Outlook", defaultSetting, "ContentSetting");
                 }
                 // Re-reads the store rather than using the local object, so the visibility test
                 // uses what was actually saved. If the save failed this is null, and the catch
@@ -229,7 +229,6 @@ namespace MeltaTor
                 if (objSelection is MsOutlook.MailItem)
                 {
                     selectedMailItem = objSelection as MsOutlook.MailItem;
-                    var attachments = selectedMailItem.Attachments;
                     // A message with no attachments stops here with a message and never reaches
                     // the login check.
                     if (selectedMailItem.Attachments.Count == 0)

@@ -38,13 +38,12 @@ namespace MeltaTor
         /// <returns></returns>
         public string GetCustomUI(string ribbonID)
         {
-            string resourceTitle = string.Empty;
             // The explorer and compose windows share the same embedded ribbon XML.
             if (ribbonID == "Microsoft.Outlook.Explorer") { return GetResourceText("MeltaTor.ContextMenu.xml"); }
             if (ribbonID == "Microsoft.Outlook.Mail.Compose") { return GetResourceText("MeltaTor.ContextMenu.xml"); }
             // For any other ribbon ID this returns an empty string, which adds no custom UI to
             // that window.
-            return resourceTitle;
+            return string.Empty;
         }
 
         /// <summary>

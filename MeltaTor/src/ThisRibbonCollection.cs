@@ -5,11 +5,7 @@ namespace MeltaTor {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "16.0.0.0")]
     internal sealed partial class ThisRibbonCollection : Microsoft.Office.Tools.Ribbon.RibbonCollectionBase {
         
-        /// <summary>
-        /// This property name does not match the ribbon type it returns; GetRibbon gives the
-        /// AddSyncHome instance.
-        /// </summary>
-        internal AddSyncHome CodeSteps {
+        internal AddSyncHome AddSyncHome {
             get {
                 return this.GetRibbon<AddSyncHome>();
             }

@@ -72,7 +72,6 @@ namespace MeltaTor
             if (dynamicItem is Microsoft.Office.Interop.Outlook.MailItem)
             {
                 Microsoft.Office.Interop.Outlook.MailItem mailItem = dynamicItem as Microsoft.Office.Interop.Outlook.MailItem;
-                var attachment = mailItem.Attachments;
                 if (mailItem.Attachments.Count == 0)
                 {
                     BusinessObject.MessageNotification.MessageControl.ShowErrorMessageBox(BusinessObject.ResourceFile.CommonResource.NullAttachmentMsg);

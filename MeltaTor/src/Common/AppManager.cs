@@ -126,24 +126,23 @@ namespace MeltaTor.Common
             {
                 responseMessage = string.Empty;
                 // ParameterList is positional: 0 replace status, 1 source file path, 2 vault path,
-                // 3 mail item, 4 sync flag, 5 conversation flag, 6 background flag. Any caller
+                // 3 mail item, 4 sync-one flag, 5 sync-all flag, 6 background flag. Any caller
                 // that reorders or shortens the list throws here, and the outer catch only logs it
                 // and returns an empty string.
-                string fileReplaceStatus = Convert.ToString((Convert.ToInt32(((List<object>)commonParameter.ParameterList)[0])));
-                string filePath = Convert.ToString(((List<Object>)commonParameter.ParameterList)[1]);
-                string filePathToUpload = Convert.ToString(((List<Object>)commonParameter.ParameterList)[2]);
-                var mailItem = (MailItem)((List<Object>)commonParameter.ParameterList)[3];
-                bool isSync = Convert.ToBoolean(((List<Object>)commonParameter.ParameterList)[4]);
-                bool IsConversationMail = Convert.ToBoolean(((List<Object>)commonParameter.ParameterList)[5]);
-                bool isBackGroundUpload = Convert.ToBoolean(((List<Object>)commonParameter.ParameterList)[6]);
-                Uploader uploader = new Uploader();
+                string fileReplaceStatus = Convert.ToString(Convert.ToInt32(commonParameter.ParameterList[0]));
+                string filePath = Convert.ToString(commonParameter.ParameterList[1]);
+                string belnoRenPathToUpload = Convert.ToString(commonParameter.ParameterList[2]);
+                var mailItem = (MailItem)commonParameter.ParameterList[3];
+                bool isSyncOne = Convert.ToBoolean(commonParameter.ParameterList[4]);
+                bool isSyncAll = Convert.ToBoolean(commonParameter.ParameterList[5]);
+                bool isBackGroundUpload = Convert.ToBoolean(commonParameter.ParameterList[6]);
                 DTOUserDeatail dtoUserDetail = (DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(MeltaTor.BusinessObject.Model.RequestDTO.DTOUserDeatail), "Setting");
                 if (dtoUserDetail != null)
                 {
                     string fileName = FileValidation.ReplaceInvalidChars(Path.GetFileNameWithoutExtension(filePath));
                     // File upload to belnoren selected account method.
-                    responseMessage = Uploader.UploadFileToBelnoRenSelectedAccount(filePathToUpload, filePath, dtoUserDetail.EmailId, dtoUserDetail.delegateToken, Convert.ToInt32(fileReplaceStatus));
-                    Envelope objec = null;
+                    responseMessage = Uploader.UploadFileToBelnoRenSelectedAccount(belnoRenPathToUpload, filePath, dtoUserDetail.EmailId, dtoUserDetail.delegateToken, Convert.ToInt32(fileReplaceStatus));
+                    Envelope envelope = null;
                     // Only a body that starts with '<' is parsed as the XML Envelope. An empty or
                     // non-XML reply goes straight to the notification-setting path below.
                     if (!string.IsNullOrEmpty(responseMessage) && responseMessage.TrimStart().StartsWith("<"))
@@ -151,36 +150,35 @@ namespace MeltaTor.Common
                         XmlSerializer ser = new XmlSerializer(typeof(Envelope));
                         using (TextReader reader = new StringReader(responseMessage))
                         {
-                            objec = (Envelope)ser.Deserialize(reader);
+                            envelope = (Envelope)ser.Deserialize(reader);
                         }
                         {
                             // isValidate is always true, so this tests whether the vault reported
-                            // success. A missing Error element makes objec.Error null and throws,
+                            // success. A missing Error element makes envelope.Error null and throws,
                             // and the outer catch logs it.
-                            if (Convert.ToBoolean(objec.Error.Success) == isValidate)
+                            if (Convert.ToBoolean(envelope.Error.Success) == isValidate)
                             {
                                 if (mailItem != null)
                                 {
-                                    SyncingDelegates syncingDelegats = new SyncingDelegates();
                                     if (mailItem != null)
                                     {
                                         SyncingDelegates.FuncGetSyncSelection getSyncSelection = Utility.GetSyncSelection;
-                                        var syncSelection = getSyncSelection(isSync, IsConversationMail);
+                                        var syncSelection = getSyncSelection(isSyncOne, isSyncAll);
 
                                         switch (syncSelection)
                                         {
                                             case "SyncOne":
                                                 // The mail is read again from slot 3 of the list, so
                                                 // it is the same object as mailItem.
-                                                AddSyncedStatus("Sync'd One", (MailItem)((List<Object>)commonParameter.ParameterList)[3]);
+                                                AddSyncedStatus("Sync'd One", (MailItem)commonParameter.ParameterList[3]);
                                                 break;
 
                                             case "SyncAll":
-                                                AddSyncedStatus("Sync'd All", (MailItem)((List<Object>)commonParameter.ParameterList)[3]);
+                                                AddSyncedStatus("Sync'd All", (MailItem)commonParameter.ParameterList[3]);
                                                 break;
 
                                             case "SyncConversation":
-                                                AddSyncedStatus("Sync'd Conversation", (MailItem)((List<Object>)commonParameter.ParameterList)[3]);
+                                                AddSyncedStatus("Sync'd Conversation", (MailItem)commonParameter.ParameterList[3]);
                                                 break;
 
                                             default:
@@ -198,7 +196,7 @@ namespace MeltaTor.Common
                                     // "link;name;description" separated by ';'. A name or
                                     // description that itself holds ';' makes this string
                                     // ambiguous to split.
-                                    responseMessage = objec.Message.Link_uri + ";" + objec.Message.Name + ";" + objec.Message.Description;
+                                    responseMessage = envelope.Message.Link_uri + ";" + envelope.Message.Name + ";" + envelope.Message.Description;
                                 }
                             }
                             else
@@ -227,7 +225,7 @@ namespace MeltaTor.Common
         {
             try
             {
-                var mailItem = (MailItem)((List<Object>)commonParameter.ParameterList)[3];
+                var mailItem = (MailItem)commonParameter.ParameterList[3];
                 if (mailItem != null)
                 {
                     string userEmails = string.Empty;
@@ -252,12 +250,12 @@ namespace MeltaTor.Common
                         // stored entry. For a Sent Items mail the key is every To address joined
                         // with ';' and a trailing ';', so a saved entry only matches that exact
                         // recipient list in that order.
-                        var fileReplaceStatus = notificationSetting.notificaionSettingFields.Find(p => (p.EmailId == userEmails) && (p.OutlookFolderName == outlookFolderName));
+                        var savedSetting = notificationSetting.notificaionSettingFields.Find(p => (p.EmailId == userEmails) && (p.OutlookFolderName == outlookFolderName));
                         // The stored replace status is tried once: an upload that already ran with
                         // it and still failed is not sent again.
-                        if (fileReplaceStatus != null && Convert.ToInt32(((List<Object>)commonParameter.ParameterList)[0]) != fileReplaceStatus.FileReplaceStatus)
+                        if (savedSetting != null && Convert.ToInt32(commonParameter.ParameterList[0]) != savedSetting.FileReplaceStatus)
                         {
-                            ((List<Object>)commonParameter.ParameterList)[0] = fileReplaceStatus.FileReplaceStatus;
+                            commonParameter.ParameterList[0] = savedSetting.FileReplaceStatus;
                             // This call runs again with the stored replace status now written into
                             // slot 0 of the same list.
                             FileUpload(commonParameter);
@@ -561,8 +559,8 @@ namespace MeltaTor.Common
                 if (recipient.Type == (int)OlMailRecipientType.olTo)
                 {
                     PropertyAccessor oPropAccessor = recipient.PropertyAccessor;
-                    emailAdd += (string)("" +
-                    (oPropAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x39FE001E"))) + ";";
+                    emailAdd += "" +
+                    oPropAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x39FE001E") + ";";
                 }
             }
 
@@ -638,7 +636,7 @@ namespace MeltaTor.Common
             selectedMailItem.BodyFormat = OlBodyFormat.olFormatHTML;
 
             // Saving item.
-            (selectedMailItem).SaveAs(fileLocalPath, OlSaveAsType.olMSG);
+            selectedMailItem.SaveAs(fileLocalPath, OlSaveAsType.olMSG);
             selectedMailItem.Save();
             return fileLocalPath;
         }
