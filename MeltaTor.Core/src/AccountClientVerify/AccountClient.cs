@@ -26,14 +26,14 @@ namespace MeltaTor.Core.AccountClientVerify
         public async static Task<List<Child>> GetAccountList(string delegationToken, string userEmail)
         {
             // Always true, so the second part of each success test repeats the first.
-            bool ValueType = true;
+            bool expectedSuccess = true;
 
             List<Child> returnResult = null;
 
             try
             {
                 AccountHandler ResultHandler = JsonConvert.DeserializeObject<AccountHandler>(await ClientAccountServices.GetAccount(delegationToken, userEmail));
-                if (ResultHandler.error.success && ResultHandler.error.success == ValueType)
+                if (ResultHandler.error.success && ResultHandler.error.success == expectedSuccess)
                 {
                     returnResult = ResultHandler.message.children;
                 }
@@ -55,7 +55,7 @@ namespace MeltaTor.Core.AccountClientVerify
         /// <returns>list of children</returns>
         public static List<Child> GetSelectedNodebyAccountList(string delegationToken, string userEmail, string selectedNodeVal)
         {
-            bool ValueType = true;
+            bool expectedSuccess = true;
             List<Child> returnResult = null;
 
             try
@@ -64,7 +64,7 @@ namespace MeltaTor.Core.AccountClientVerify
                 // of the node.
                 long count = Utility.GetChildrenCount(delegationToken, userEmail, selectedNodeVal, true);
                 AccountHandler ResultHandler = JsonConvert.DeserializeObject<AccountHandler>(ClientAccountServices.GetApiSelectedAccount(delegationToken, userEmail, selectedNodeVal, count));
-                if (ResultHandler.error.success && ResultHandler.error.success == ValueType)
+                if (ResultHandler.error.success && ResultHandler.error.success == expectedSuccess)
                 {
                     returnResult = ResultHandler.message.children;
                 }
@@ -88,12 +88,12 @@ namespace MeltaTor.Core.AccountClientVerify
         /// <returns>list of children</returns>
         public static List<Child> GetSearchStringData(string delegationToken, string userEmail, string selectedNodePath, string searchString)
         {
-            bool ValueType = true;
+            bool expectedSuccess = true;
             List<Child> returnResult = null;
             try
             {
                 AccountHandler ResultHandler = JsonConvert.DeserializeObject<AccountHandler>(ClientAccountServices.GetSearchStringDataApi(delegationToken, userEmail, selectedNodePath, searchString));
-                if (ResultHandler.error.success && ResultHandler.error.success == ValueType)
+                if (ResultHandler.error.success && ResultHandler.error.success == expectedSuccess)
                 {
                     returnResult = ResultHandler.message.children;
                 }
@@ -114,13 +114,13 @@ namespace MeltaTor.Core.AccountClientVerify
         /// <returns>message of the response</returns>
         public static Message GetSelectedNodebyAccountListForStructuredUnstructured(string delegationToken, string userEmail, string selectedNodeVal)
         {
-            bool ValueType = true;
+            bool expectedSuccess = true;
             Message returnResult = null;
 
             try
             {
                 AccountHandler ResultHandler = JsonConvert.DeserializeObject<AccountHandler>(ClientAccountServices.GetApiStructuredUnStructuredAccount(delegationToken, userEmail, selectedNodeVal));
-                if (ResultHandler.error.success && ResultHandler.error.success == ValueType)
+                if (ResultHandler.error.success && ResultHandler.error.success == expectedSuccess)
                 {
                     returnResult = ResultHandler.message;
                 }
@@ -138,12 +138,12 @@ namespace MeltaTor.Core.AccountClientVerify
         /// </summary>
         public static List<Ace> GetEmailAccessStatus(string delegationToken, string userEmail, string selectedNode)
         {
-            bool ValueType = true;
+            bool expectedSuccess = true;
             List<Ace> returnResult = null;
             try
             {
                 AccountHandler ResultHandler = JsonConvert.DeserializeObject<AccountHandler>(ClientAccountServices.GetEmailStatusApi(delegationToken, userEmail, selectedNode));
-                if (ResultHandler.error.success && ResultHandler.error.success == ValueType)
+                if (ResultHandler.error.success && ResultHandler.error.success == expectedSuccess)
                 {
                     // A null acl on a successful response throws here and is rethrown to the
                     // caller.
@@ -171,14 +171,14 @@ namespace MeltaTor.Core.AccountClientVerify
         /// <returns>"Success" or empty string</returns>
         public static string GrantEmailAccess(string delegationToken, string userEmail, string emailToGrantAccess, string accountName)
         {
-            bool ValueType = true;
+            bool expectedSuccess = true;
             string returnResult = string.Empty;
 
             try
             {
                 // The check against the always-true flag adds nothing to the success check.
                 AccountHandler ResultHandler = JsonConvert.DeserializeObject<AccountHandler>(ClientAccountServices.GrantAcessApi(delegationToken, userEmail, emailToGrantAccess, accountName));
-                if (ResultHandler.error.success && ResultHandler.error.success == ValueType)
+                if (ResultHandler.error.success && ResultHandler.error.success == expectedSuccess)
                 {
                     returnResult = "Success";
                 }

@@ -60,7 +60,7 @@ namespace MeltaTor.Core.UploadVerification
 
                             // Range "last/total": for a 1000-byte file this is "999/1000", and for
                             // an empty file it is "-1/0".
-                            string rangeString = Convert.ToString((fileSize - 1) + "/" + fileSize);
+                            string rangeString = (fileSize - 1) + "/" + fileSize;
 
                             string fileSizeString = fileSize.ToString();
 

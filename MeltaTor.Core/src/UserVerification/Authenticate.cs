@@ -29,7 +29,7 @@ namespace MeltaTor.Core.UserVerification
         {
             // Compared against each success flag below; since it is always true, each inner check
             // repeats the outer one.
-            bool ValueType = true;
+            bool expectedSuccess = true;
 
             string DeveloperClientId = "<developer-client-id>";
 
@@ -54,7 +54,7 @@ namespace MeltaTor.Core.UserVerification
 
                     if (getNonceResponseHandler.error.success)
                     {
-                        if (getNonceResponseHandler.error.success == ValueType)
+                        if (getNonceResponseHandler.error.success == expectedSuccess)
                         {
                             // The client token request carries a token signed with the private key
                             // over the client id and the nonce code from the step before.
@@ -62,7 +62,7 @@ namespace MeltaTor.Core.UserVerification
 
                             if (getClientTokenHandler.error.success)
                             {
-                                if (getClientTokenHandler.error.success == ValueType)
+                                if (getClientTokenHandler.error.success == expectedSuccess)
                                 {
                                     AuthenticationHandler getUserAuthorizationHandler = JsonConvert.DeserializeObject<AuthenticationHandler>(UserValidationService.GetUserAuthorization(DeveloperClientId, getClientTokenHandler.message.token, svUserEmail));
 
@@ -70,7 +70,7 @@ namespace MeltaTor.Core.UserVerification
                                     {
 
 
-                                        if (getUserAuthorizationHandler.error.success == ValueType)
+                                        if (getUserAuthorizationHandler.error.success == expectedSuccess)
                                         {
                                             // Consent is needed only when the service reports the
                                             // user as not yet authorized; otherwise the delegation
@@ -80,18 +80,18 @@ namespace MeltaTor.Core.UserVerification
                                                 // DefaultDesktopOnly shows the dialog on the active
                                                 // desktop even without an owner window from the
                                                 // host.
-                                                DialogResult RetryResult = MessageBox.Show(CommonResource.UserAuthorizationMessage, "Authorization", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                                                DialogResult authorizationResult = MessageBox.Show(CommonResource.UserAuthorizationMessage, "Authorization", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 
-                                                switch (RetryResult)
+                                                switch (authorizationResult)
                                                 {
                                                     case DialogResult.OK:
                                                         // Opens the consent page in the default browser;
                                                         // consent is given there, outside this process.
                                                         Process.Start(getUserAuthorizationHandler.message.authorization_uri);
 
-                                                        DialogResult AgainResult = MessageBox.Show(CommonResource.BelnoRenRequiredConnectionMsg, "Authorize BelnoRen", MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                                                        DialogResult retryResult = MessageBox.Show(CommonResource.BelnoRenRequiredConnectionMsg, "Authorize BelnoRen", MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 
-                                                        if (DialogResult.Retry == AgainResult)
+                                                        if (DialogResult.Retry == retryResult)
                                                         {
                                                             // A retry starts the sign-in again with a new nonce
                                                             // and client token, and its result is this call's.
@@ -109,7 +109,7 @@ namespace MeltaTor.Core.UserVerification
                                             AuthenticationHandler getUserAccessTokenHandler = JsonConvert.DeserializeObject<AuthenticationHandler>(UserValidationService.GetDelegationToken(DeveloperClientId, getClientTokenHandler.message.token, svUserEmail));
                                             if (getUserAccessTokenHandler.error.success)
                                             {
-                                                if (getUserAccessTokenHandler.error.success == ValueType)
+                                                if (getUserAccessTokenHandler.error.success == expectedSuccess)
                                                 {
                                                     // A success response sets only the token; if the
                                                     // success flag fails only the inner check, the
@@ -159,7 +159,6 @@ namespace MeltaTor.Core.UserVerification
         public static async Task<string> PinBasedAuthorizeUser(string developerClientId, string UserEmail, string authorizationPIN)
         {
             string response = string.Empty;
-            var pinBasedAuthenticationHandler = new PinBasedAuthenticationHandler();
             try
             {
 

@@ -56,9 +56,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     // Lists the top-level nodes sorted by name. Only the first page of 50 is
                     // fetched.
                     using (var response = await client.GetAsync("nodes/pth?children=1&direction=asc&eprop=1&page=0&per_page=50&sort=name&vprop=1"))
@@ -91,9 +91,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     // Values are substituted verbatim with string.Replace and are not URL-encoded.
                     // A value containing "/", "?" or "&" therefore changes the path or the query.
                     // With childrenCount 120 the query ends up with per_page=120.
@@ -129,9 +129,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     // The search text is encoded for the query, so spaces, "&" and "#" in it are
                     // searched for as typed.
                     var path = "nodes/pth/{SelectedPath}?children=100&acl=false&eprop=false&search={searchString}&sort=name&direction=asc&page=0&per_page=50&vprop=false&sprop=false"
@@ -164,9 +164,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     var path = "nodes/pth/{AccountName}?eprop=1&bprop=1"
                         .Replace("{AccountName}", selectedNodeVal);
                     using (var response = client.GetAsync(path))
@@ -196,9 +196,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     var path = "nodes/pth/{SelectedNode}?children=0&acl=true&eprop=false&sort=name&direction=asc&page=0&per_page=50&vprop=false&sprop=false"
                         .Replace("{SelectedNode}", selectedNode);
                     using (var response = client.GetAsync(path))
@@ -229,9 +229,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     // The e-mail is substituted before the account name. If the e-mail text itself
                     // contains "{AccountName}", that text is also replaced.
                     var path = "nodes/grp/accounts/{AccountName}/groups/Users/{EmailToGrantAccess}"
@@ -266,9 +266,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     var path = "nodes/grp/accounts/{belnoren_account_name}/groups/Users/{belnoren_userforacl_email}?children=0&acl=false&eprop=false&sort=name&direction=asc&page=0&per_page=50&vprop=false&sprop=false"
                         .Replace("{belnoren_userforacl_email}", emailToGrantAccess).Replace("{belnoren_account_name}", accountName);
                     using (var response = client.GetAsync(path))
@@ -298,9 +298,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     var path = "nodes/grp/accounts/{belnoren_account_name}/groups/Users/{belnoren_userforacl_email}"
                         .Replace("{belnoren_userforacl_email}", emailToGrantAccess).Replace("{belnoren_account_name}", accountName);
                     using (var response = client.PutAsync(path, null))
@@ -330,9 +330,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     // Three placeholders are replaced in this order: e-mail, account, vault. A
                     // placeholder token appearing inside an earlier value is also replaced.
                     var path = "nodes/grp/accounts/{belnoren_account_name}/vaults/{belnoren_vault_name}/groups/Users/{belnoren_userforacl_email}?children=0&acl=false&eprop=false&sort=name&direction=asc&page=0&per_page=50&vprop=false&sprop=false"
@@ -365,9 +365,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     var path = "nodes/grp/accounts/{belnoren_account_name}/vaults/{belnoren_vault_name}/groups/Users/{belnoren_userforacl_email}"
                         .Replace("{belnoren_userforacl_email}", emailToGrantAccess).Replace("{belnoren_account_name}", accountName).Replace("{belnoren_vault_name}", vaultName);
                     using (var response = client.PutAsync(path, null))
@@ -397,9 +397,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     var path = "nodes/grp/accounts/{belnoren_account_name}/groups/Users/{belnoren_userforacl_email}?children=0&acl=false&eprop=true&sort=name&direction=asc&page=0&per_page=50&vprop=false&sprop=false"
                         .Replace("{belnoren_userforacl_email}", emailToGrantAccess).Replace("{belnoren_account_name}", accountName);
                     using (var response = client.GetAsync(path))
@@ -429,9 +429,9 @@ namespace MeltaTor.Services.Services.AccountServices
                 using (var client = new HttpClient { BaseAddress = ServiceApi })
                 {
                     client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-                    var val = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
+                    var base64Token = Convert.ToBase64String(Encoding.ASCII.GetBytes(userEmail + ":" + delegationToken));
 
-                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + val);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + base64Token);
                     // JSON is sent as UTF-8, so every character of the access list arrives as it is.
                     using (StringContent json = new StringContent(jsonStringContent,Encoding.UTF8,"application/json"))
                     {
