@@ -348,7 +348,7 @@ namespace MeltaTor
                     {
                         // File nodes are never added, so the tree offers only vaults, folders and
                         // containers as targets.
-                        if (children[i].nodeType != "FileNodeType")
+                        if (children[i].nodeType != AppConstant.FileNodeType)
                         {
                             TreeNode nodeTree = new TreeNode();
                             nodeTree.Text = children[i].name;
@@ -360,17 +360,17 @@ namespace MeltaTor
                             e.Node.Nodes.Add(nodeTree);
                             switch (children[i].nodeType)
                             {
-                                case "VaultNodeType":
+                                case AppConstant.VaultNodeType:
                                     // Image indices follow the order images are added in
                                     // CommonImageFile: 0 FolderLockImage, 1 NodeTreeImage, 2
                                     // FolderImage2, 3 FolderImage. Node types not listed keep the
                                     // default image.
                                     nodeTree.ImageIndex = 2;
                                     break;
-                                case "FolderNodeType":
+                                case AppConstant.FolderNodeType:
                                     nodeTree.ImageIndex = 3;
                                     break;
-                                case "ContainerNodeType":
+                                case AppConstant.ContainerNodeType:
                                     nodeTree.ImageIndex = 1;
                                     break;
                             }

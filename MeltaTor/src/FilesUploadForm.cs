@@ -709,9 +709,9 @@ namespace MeltaTor
                     List<TreeNode> ancestors = MeltaTor.Common.TreeViewExtensions.AncestorsAndSelf(selectedNode);
                     // The node with no parent is the account root added by ShowAccountList.
                     var rootNode = ancestors.Where(p => p.Parent == null).FirstOrDefault();
-                    AccessMethodParam.NodeType = "FolderNodeType";
+                    AccessMethodParam.NodeType = AppConstant.FolderNodeType;
                     AccessMethodParam.selectedNodeAccountName = rootNode.Text;
-                    AccessMethodParam.selectedNodeVault = ancestors.Where(p => p.Name == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
+                    AccessMethodParam.selectedNodeVault = ancestors.Where(p => p.Name == AppConstant.VaultNodeType).Select(p => p.Text).FirstOrDefault();
                     AccessMethodParam.selectedNodeFullPath = selectedNode.FullPath;
                     var userDetail = (BusinessObject.Model.RequestDTO.DTOUserDeatail)UserSettings.GetUserSettings("BelnoRen_Outlook", typeof(BusinessObject.Model.RequestDTO.DTOUserDeatail), "Setting");
                     var accountDetail = AccountClient.GetSelectedNodebyAccountListForStructuredUnstructured(userDetail.delegateToken, userDetail.EmailId, AccessMethodParam.selectedNodeAccountName);

@@ -1,5 +1,6 @@
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Newtonsoft.Json;
+using MeltaTor.BusinessObject;
 using MeltaTor.BusinessObject.Manager;
 using MeltaTor.BusinessObject.Model.AccessModel;
 using MeltaTor.BusinessObject.Model.RequestDTO;
@@ -120,23 +121,23 @@ namespace MeltaTor
                         // IconListManager by name.
                         switch (myNode.Tag)
                         {
-                            case "FileNodeType":
+                            case AppConstant.FileNodeType:
                                 e.Node.Nodes[i].ImageIndex = _iconListManager.AddFileIcon(children[i].name);
                                 break;
-                            case "VaultNodeType":
+                            case AppConstant.VaultNodeType:
                                 e.Node.Nodes[i].ImageIndex = 2;
                                 break;
-                            case "FolderNodeType":
+                            case AppConstant.FolderNodeType:
                                 e.Node.Nodes[i].ImageIndex = 3;
                                 break;
-                            case "ContainerNodeType":
+                            case AppConstant.ContainerNodeType:
                                 e.Node.Nodes[i].ImageIndex = 1;
                                 break;
                         }
 
                         // Every non-file node gets a placeholder child so the tree shows an expand
                         // glyph and raises BeforeExpand on demand.
-                        if (children[i].nodeType != "FileNodeType")
+                        if (children[i].nodeType != AppConstant.FileNodeType)
                         {
                             e.Node.Nodes[i].Nodes.Add(children[i].name);
                         }
@@ -256,7 +257,7 @@ namespace MeltaTor
             {
                 GetAccessMethodParameters selectedNodeData = new GetAccessMethodParameters();
 
-                if (treeNodeValueModel.NodeType == "FileNodeType")
+                if (treeNodeValueModel.NodeType == AppConstant.FileNodeType)
                 {
                     // The button text is the search-mode flag. In search mode the hit carries its
                     // path in ToolTipText as "account/vault/…".
@@ -268,7 +269,7 @@ namespace MeltaTor
                         // the error is shown.
                         var path = selectedSearchedNode.ToolTipText.Split('/');
 
-                        selectedNodeData.NodeType  = "FileNodeType";
+                        selectedNodeData.NodeType  = AppConstant.FileNodeType;
                         selectedNodeData.selectedNodeAccountName = path[0];
                         selectedNodeData.selectedNodeVault = path[1];
                         selectedNodeData.selectedNodeFullPath = selectedSearchedNode.ToolTipText;
@@ -283,9 +284,9 @@ namespace MeltaTor
                         // The root ancestor is the account node.
                         TreeNode accountTreeNode = selectedNodeAncestors.Where(p => p.Parent == null).FirstOrDefault();
 
-                        selectedNodeData.NodeType  = "FileNodeType";
+                        selectedNodeData.NodeType  = AppConstant.FileNodeType;
                         selectedNodeData.selectedNodeAccountName = accountTreeNode.Text;
-                        selectedNodeData.selectedNodeVault = selectedNodeAncestors.Where(p => (string)p.Tag == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
+                        selectedNodeData.selectedNodeVault = selectedNodeAncestors.Where(p => (string)p.Tag == AppConstant.VaultNodeType).Select(p => p.Text).FirstOrDefault();
                         // FullPath is joined with the tree's PathSeparator, which stays at the
                         // default backslash because the designer does not set it.
                         selectedNodeData.selectedNodeFullPath = selectedNode.FullPath;
@@ -300,7 +301,7 @@ namespace MeltaTor
                         TreeNode selectedSearchedNode = this.treeNodeValueModel.SelectedTreeNode;
                         var path = selectedSearchedNode.ToolTipText.Split('/');
 
-                        selectedNodeData.NodeType  = "FolderNodeType";
+                        selectedNodeData.NodeType  = AppConstant.FolderNodeType;
                         selectedNodeData.selectedNodeAccountName = path[0];
                         selectedNodeData.selectedNodeVault = path[1];
                         selectedNodeData.selectedNodeFullPath = selectedSearchedNode.ToolTipText;
@@ -312,9 +313,9 @@ namespace MeltaTor
                         List<TreeNode> selectedNodeAncestors = selectedNode.AncestorsAndSelf();
                         TreeNode accountTreeNode = selectedNodeAncestors.Where(p => p.Parent == null).FirstOrDefault();
 
-                        selectedNodeData.NodeType  = "FolderNodeType";
+                        selectedNodeData.NodeType  = AppConstant.FolderNodeType;
                         selectedNodeData.selectedNodeAccountName = accountTreeNode.Text;
-                        selectedNodeData.selectedNodeVault = selectedNodeAncestors.Where(p => (string)p.Tag == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
+                        selectedNodeData.selectedNodeVault = selectedNodeAncestors.Where(p => (string)p.Tag == AppConstant.VaultNodeType).Select(p => p.Text).FirstOrDefault();
                         selectedNodeData.selectedNodeFullPath = selectedNode.FullPath;
                     }
 
@@ -408,10 +409,10 @@ namespace MeltaTor
                 // files or containers.
                 switch ((string)e.Node.Tag)
                 {
-                    case "FileNodeType":
+                    case AppConstant.FileNodeType:
                         btnSearch.Enabled = false;
                         break;
-                    case "ContainerNodeType":
+                    case AppConstant.ContainerNodeType:
                         btnSearch.Enabled = false;
                         break;
                     default:

@@ -1,3 +1,4 @@
+using MeltaTor.BusinessObject;
 using MeltaTor.BusinessObject.Manager;
 using MeltaTor.BusinessObject.Model;
 using MeltaTor.BusinessObject.Model.AccessModel;
@@ -71,13 +72,13 @@ namespace MeltaTor
                 // user change the list.
                 if (e.Action != TreeViewAction.Unknown)
                 {
-                    if (((string)e.Node.Tag) != "FileNodeType" && e.Node.Parent != null)
+                    if (((string)e.Node.Tag) != AppConstant.FileNodeType && e.Node.Parent != null)
                     {
                         if (checkedNodeList.Count > 0)
                         {
                             // At most one non-file entry is kept: selecting a vault or folder
                             // replaces the earlier one, and checked files stay.
-                            checkedNodeList.RemoveAll(p => p.NodeType != "FileNodeType");
+                            checkedNodeList.RemoveAll(p => p.NodeType != AppConstant.FileNodeType);
                         }
 
                         // Added the navigated checked item into the list
@@ -95,7 +96,7 @@ namespace MeltaTor
 
                     // Search stays enabled for vault and folder nodes and for top-level account
                     // nodes, whose Tag is null.
-                    if (((string)e.Node.Tag) == "FileNodeType" || ((string)e.Node.Tag) == "ContainerNodeType")
+                    if (((string)e.Node.Tag) == AppConstant.FileNodeType || ((string)e.Node.Tag) == AppConstant.ContainerNodeType)
                     {
                         btnSearch.Enabled = false;
                         return;
@@ -158,19 +159,19 @@ namespace MeltaTor
                             // cleared before this loop and are added in response order.
                             switch (e.Node.Nodes[i].Tag as string)
                             {
-                                case "FileNodeType":
+                                case AppConstant.FileNodeType:
                                     e.Node.Nodes[i].ImageIndex = _iconListManager.AddFileIcon(response[i].name); break;
-                                case "VaultNodeType":
+                                case AppConstant.VaultNodeType:
                                     // These fixed indexes depend on the order in which
                                     // CommonImageFile adds images: 1 is NodeTreeImage, 2 is
                                     // FolderImage2 and 3 is FolderImage.
                                     e.Node.Nodes[i].ImageIndex = 2; break;
-                                case "ContainerNodeType":
+                                case AppConstant.ContainerNodeType:
                                     e.Node.Nodes[i].ImageIndex = 1; break;
-                                case "FolderNodeType":
+                                case AppConstant.FolderNodeType:
                                     e.Node.Nodes[i].ImageIndex = 3; break;
                             }
-                            if (response[i].nodeType != "FileNodeType")
+                            if (response[i].nodeType != AppConstant.FileNodeType)
                             {
                                 HideCheckBox(TreeFileExplorerUpload, e.Node.Nodes[i]);
                                 // The placeholder child makes the node show an expand arrow.
@@ -352,7 +353,7 @@ namespace MeltaTor
                 var getAccessMethodParameters = new GetAccessMethodParameters();
                 // A checked file takes priority over a selected folder or vault when choosing what
                 // to check access for.
-                if (checkedNodeList.Where(p => p.NodeType == "FileNodeType").Count() > 0)
+                if (checkedNodeList.Where(p => p.NodeType == AppConstant.FileNodeType).Count() > 0)
                 {
                     // Any text other than "Search" means search results are shown. Their
                     // ToolTipText holds the server path without "/nodes/pth/". For example,
@@ -360,9 +361,9 @@ namespace MeltaTor
                     // folder "Acct/Vault/Docs".
                     if (btnSearch.Text != "Search")
                     {
-                        var fileInfo = checkedNodeList.Where(p => p.NodeType == "FileNodeType").Select(p => p.SelectedTreeNode).FirstOrDefault();
+                        var fileInfo = checkedNodeList.Where(p => p.NodeType == AppConstant.FileNodeType).Select(p => p.SelectedTreeNode).FirstOrDefault();
                         var fullfilePath = fileInfo.ToolTipText.Split('/');
-                        getAccessMethodParameters.NodeType = "FileNodeType";
+                        getAccessMethodParameters.NodeType = AppConstant.FileNodeType;
                         getAccessMethodParameters.selectedNodeAccountName = fullfilePath[0];
                         getAccessMethodParameters.selectedNodeVault = fullfilePath[1];
                         getAccessMethodParameters.selectedNodeFullPath = fileInfo.ToolTipText;
@@ -370,15 +371,15 @@ namespace MeltaTor
                     }
                     else
                     {
-                        var fileInfo = checkedNodeList.Where(p => p.NodeType == "FileNodeType").Select(p => p.SelectedTreeNode).FirstOrDefault();
+                        var fileInfo = checkedNodeList.Where(p => p.NodeType == AppConstant.FileNodeType).Select(p => p.SelectedTreeNode).FirstOrDefault();
                         // Outside search mode the tree itself gives the context: the root ancestor
                         // is the account, and the first ancestor tagged VaultNodeType is the
                         // vault.
                         var ListOfNode = TreeViewExtensions.AncestorsAndSelf(fileInfo);
                         var accountNode = ListOfNode.Where(p => p.Parent == null).FirstOrDefault();
-                        getAccessMethodParameters.NodeType = "FileNodeType";
+                        getAccessMethodParameters.NodeType = AppConstant.FileNodeType;
                         getAccessMethodParameters.selectedNodeAccountName = accountNode.Text;
-                        getAccessMethodParameters.selectedNodeVault = ListOfNode.Where(p => (string)p.Tag == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
+                        getAccessMethodParameters.selectedNodeVault = ListOfNode.Where(p => (string)p.Tag == AppConstant.VaultNodeType).Select(p => p.Text).FirstOrDefault();
                         getAccessMethodParameters.selectedNodeFullPath = fileInfo.FullPath;
                         // FullPath uses the TreeView PathSeparator, not the '/' used in the
                         // search-mode branch.
@@ -389,21 +390,21 @@ namespace MeltaTor
                 {
                     if (btnSearch.Text != "Search")
                     {
-                        var selectedNodeInfo = checkedNodeList.Where(p => p.NodeType != "FileNodeType").Select(p => p.SelectedTreeNode).FirstOrDefault();
+                        var selectedNodeInfo = checkedNodeList.Where(p => p.NodeType != AppConstant.FileNodeType).Select(p => p.SelectedTreeNode).FirstOrDefault();
                         var fullfilePath = selectedNodeInfo.ToolTipText.Split('/');
-                        getAccessMethodParameters.NodeType = "FolderNodeType";
+                        getAccessMethodParameters.NodeType = AppConstant.FolderNodeType;
                         getAccessMethodParameters.selectedNodeAccountName = fullfilePath[0];
                         getAccessMethodParameters.selectedNodeVault = fullfilePath[1];
                         getAccessMethodParameters.selectedNodeFullPath = selectedNodeInfo.ToolTipText;
                     }
                     else
                     {
-                        var selectedNodeInfo = checkedNodeList.Where(p => p.NodeType != "FileNodeType").Select(p => p.SelectedTreeNode).FirstOrDefault();
+                        var selectedNodeInfo = checkedNodeList.Where(p => p.NodeType != AppConstant.FileNodeType).Select(p => p.SelectedTreeNode).FirstOrDefault();
                         var ListOfNode = TreeViewExtensions.AncestorsAndSelf(selectedNodeInfo);
                         var accountNode = ListOfNode.Where(p => p.Parent == null).FirstOrDefault();
-                        getAccessMethodParameters.NodeType = "FolderNodeType";
+                        getAccessMethodParameters.NodeType = AppConstant.FolderNodeType;
                         getAccessMethodParameters.selectedNodeAccountName = accountNode.Text;
-                        getAccessMethodParameters.selectedNodeVault = ListOfNode.Where(p => (string)p.Tag == "VaultNodeType").Select(p => p.Text).FirstOrDefault();
+                        getAccessMethodParameters.selectedNodeVault = ListOfNode.Where(p => (string)p.Tag == AppConstant.VaultNodeType).Select(p => p.Text).FirstOrDefault();
                         getAccessMethodParameters.selectedNodeFullPath = selectedNodeInfo.FullPath;
                     }
                 }
@@ -440,7 +441,7 @@ namespace MeltaTor
                     string checkedList = string.Empty;
                     for (int i = 0; i < checkedNodeList.Count; i++)
                     {
-                        if (checkedNodeList[i].NodeType == "FileNodeType")
+                        if (checkedNodeList[i].NodeType == AppConstant.FileNodeType)
                         {
                             checkedList = checkedList + "<a href='" + WebUtility.HtmlEncode(checkedNodeList[i].NodeName) + "'><span style='color:blue'>" + WebUtility.HtmlEncode(checkedNodeList[i].NodeValue) + "</span></a><br>";
                         }
@@ -448,8 +449,8 @@ namespace MeltaTor
 
                     // Parents are compared by folder display text. Two folders with the same name
                     // in different places count as one.
-                    var folderCount = checkedNodeList.Where(p => p.NodeType == "FileNodeType").Select(p => p.ParentNode).Distinct().Count();
-                    var emailFileCount = checkedNodeList.Where(p => p.NodeType == "FileNodeType").Distinct().Count();
+                    var folderCount = checkedNodeList.Where(p => p.NodeType == AppConstant.FileNodeType).Select(p => p.ParentNode).Distinct().Count();
+                    var emailFileCount = checkedNodeList.Where(p => p.NodeType == AppConstant.FileNodeType).Distinct().Count();
                     // GetAccessStatus catches and reports its own errors, so a failure there does
                     // not stop the link from being inserted.
                     GetAccessStatus();
@@ -498,7 +499,7 @@ namespace MeltaTor
                     // name. It uses the parent of the first file.
                     if (parentFolderCount == 1)
                     {
-                        var parentNodeFolderDetails = checkedNodeList.Where(p => p.NodeType == "FileNodeType").FirstOrDefault();
+                        var parentNodeFolderDetails = checkedNodeList.Where(p => p.NodeType == AppConstant.FileNodeType).FirstOrDefault();
                         // Account nodes are created from text alone and have an empty Name, so a
                         // parent without a link_uri produces no folder line.
                         if (!string.IsNullOrEmpty(parentNodeFolderDetails.ParentNodePath))

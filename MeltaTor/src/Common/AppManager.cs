@@ -679,7 +679,7 @@ namespace MeltaTor.Common
                     {
                         // For a file node, access is checked on its parent folder. Any other node
                         // type uses its own full path.
-                        case "FileNodeType":
+                        case AppConstant.FileNodeType:
                             belnorenFilePath = getAccessMethodParameters.selectedNodeParentFolder;
                             break;
 

@@ -1,3 +1,4 @@
+using MeltaTor.BusinessObject;
 using System.Windows.Forms;
 
 namespace MeltaTor.Common
@@ -13,19 +14,19 @@ namespace MeltaTor.Common
 				contextMenuStrip.Items[0].Text = "New Folder";
 				switch (nodeType)
 				{
-					case "VaultNodeType":
+					case AppConstant.VaultNodeType:
 						contextMenuStrip.Enabled = true;
 						// Items are enabled one by one as well as the strip itself, so a state
 						// left by an earlier call never carries over.
 						for (int i = 0; i < contextMenuStrip.Items.Count; ++i)
 							contextMenuStrip.Items[i].Enabled = true;
 						break;
-					case "FolderNodeType":
+					case AppConstant.FolderNodeType:
 						contextMenuStrip.Enabled = true;
 						for (int i = 0; i < contextMenuStrip.Items.Count; ++i)
 							contextMenuStrip.Items[i].Enabled = true;
 						break;
-					case "ContainerNodeType":
+					case AppConstant.ContainerNodeType:
 						// Container nodes get no menu actions at all.
 						contextMenuStrip.Enabled = false;
 						for (int i = 0; i < contextMenuStrip.Items.Count; ++i)
