@@ -23,16 +23,15 @@ namespace OutlookStandIn
         public AddInHost(string addInAssemblyName)
         {
             Type addInType = Assembly.Load(addInAssemblyName).GetTypes().Single(type => typeof(OutlookAddInBase).IsAssignableFrom(type) && !type.IsAbstract);
-            var addIn = (OutlookAddInBase)Activator.CreateInstance(addInType, new Factory(), new HostServices());
-            AddIn = addIn;
-            Ribbons = addIn.Start(out IRibbonExtensibility ribbonExtensibility);
+            AddIn = (OutlookAddInBase)Activator.CreateInstance(addInType, new Factory(), new HostServices());
+            Ribbons = AddIn.Start(out IRibbonExtensibility ribbonExtensibility);
             RibbonCollectionBase.Ribbons = Ribbons;
             RibbonExtensibility = ribbonExtensibility;
             System.Windows.Forms.Application.Idle += (sender, e) => OpenFormsFilter.DropClosedForms();
         }
 
         /// <summary>The add-in's ThisAddIn.</summary>
-        public object AddIn { get; }
+        public OutlookAddInBase AddIn { get; }
 
         /// <summary>The designer ribbons the add-in was started with: the explorer's instances.</summary>
         public IList<RibbonBase> Ribbons { get; }
@@ -83,7 +82,7 @@ namespace OutlookStandIn
         /// <summary>Unloads the add-in, which raises its Shutdown.</summary>
         public void Shutdown()
         {
-            ((OutlookAddInBase)AddIn).Stop();
+            AddIn.Stop();
         }
 
         /// <summary>The host objects VSTO hands the add-in: Outlook's Application.</summary>

@@ -15,12 +15,12 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace MeltaTor.Tests
 {
-    /// <summary>The explorer and read-mail ribbons' jobs, run from their buttons in the Outlook stand-in.</summary>
-    public class ExplorerJobTests
+    /// <summary>The explorer and read-mail ribbons' buttons, run in the Outlook stand-in.</summary>
+    public class ExplorerRibbonTests
     {
         private static readonly Outlook.Folder Inbox = Outlook.Application.CurrentSession.Inbox;
 
-        public ExplorerJobTests()
+        public ExplorerRibbonTests()
         {
             Ui.Start();
         }
@@ -121,10 +121,10 @@ namespace MeltaTor.Tests
             Assert.StartsWith("There is already synced all", Ui.Answer("Yes"));
             Ui.Answer("OK");
 
-            Outlook.MailItem status = Ui.Run(Ui.Mailbox.ReceiveNext);
-            Assert.Equal("Status update", status.Subject);
+            Outlook.MailItem statusUpdate = Ui.Run(Ui.Mailbox.ReceiveNext);
+            Assert.Equal("Status update", statusUpdate.Subject);
             Assert.Contains("Status update_C6A1E8D3F5B24C9A8E7D0B6F3A2C9E41.msg", Service.Names("Contoso\\Projects\\Alpha"));
-            Assert.Equal("Sync'd All", status.Categories);
+            Assert.Equal("Sync'd All", statusUpdate.Categories);
 
             // A conversation's mails share one file name: the clash is settled as the user chooses.
             Ui.Post(() => Ui.Mailbox.ReceiveNext());
@@ -232,7 +232,7 @@ namespace MeltaTor.Tests
         }
 
         [Fact]
-        public void FolderWorkChangesTheVaultAndRefusesBadNames()
+        public void NewRenameAndDeleteFolderChangeTheVaultAndRefuseBadNames()
         {
             Form form = OpenUploadEmail("Your newsletter subscription");
             var tree = Ui.Find<TreeView>(form, "TreeFileExplorerUploadFiles");

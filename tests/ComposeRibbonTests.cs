@@ -11,13 +11,13 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace MeltaTor.Tests
 {
-    /// <summary>The new-mail ribbon's jobs, run from its buttons in a compose window of the Outlook stand-in.</summary>
-    public class ComposeJobTests
+    /// <summary>The new-mail ribbon's buttons, run in a compose window of the Outlook stand-in.</summary>
+    public class ComposeRibbonTests
     {
         private const string Body = "<html><body><p>Hello</p></body></html>";
         private static readonly string AlphaLink = Service.Address + "link/Contoso/Projects/Alpha";
 
-        public ComposeJobTests()
+        public ComposeRibbonTests()
         {
             Ui.Start();
         }
